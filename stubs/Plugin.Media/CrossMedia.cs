@@ -1,0 +1,65 @@
+// Stand-in for the Xam.Plugin.Media package (not served): no camera here; picking a photo returns
+// the file the host names in APP_PICK_PHOTO, none when it names none (the user cancelled).
+using System;
+using System.Threading.Tasks;
+using Plugin.Media.Abstractions;
+
+namespace Plugin.Media.Abstractions
+{
+    public interface IMedia
+    {
+        bool IsCameraAvailable { get; }
+
+        bool IsTakePhotoSupported { get; }
+
+        bool IsPickPhotoSupported { get; }
+
+        Task<bool> Initialize();
+
+        Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options);
+
+        Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null);
+    }
+
+    public class StoreCameraMediaOptions { }
+
+    public class PickMediaOptions { }
+
+    public class MediaFile : IDisposable
+    {
+        public MediaFile(string path) => Path = path;
+
+        public string Path { get; }
+
+        // The file is opened by whoever reads Path; nothing is held here.
+        public void Dispose() { }
+    }
+}
+
+namespace Plugin.Media
+{
+    public static class CrossMedia
+    {
+        public static IMedia Current { get; } = new NoCamera();
+
+        private sealed class NoCamera : IMedia
+        {
+            public bool IsCameraAvailable => false;
+
+            public bool IsTakePhotoSupported => false;
+
+            public bool IsPickPhotoSupported => true;
+
+            public Task<bool> Initialize() => Task.FromResult(true);
+
+            public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options) => throw new NotSupportedException("No camera available.");
+
+            // Read at call time.
+            public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null)
+            {
+                var path = Environment.GetEnvironmentVariable("APP_PICK_PHOTO");
+                return Task.FromResult(string.IsNullOrEmpty(path) ? null : new MediaFile(path));
+            }
+        }
+    }
+}

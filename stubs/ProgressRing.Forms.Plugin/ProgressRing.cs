@@ -1,0 +1,36 @@
+// Stand-in for the ProgressRing.Forms.Plugin package (not served): a ProgressBar (Progress and
+// ProgressTo, which the pages animate) with the ring properties the XAML sets; nothing draws a ring.
+using Xamarin.Forms;
+
+namespace ProgressRingControl.Forms.Plugin
+{
+    public class ProgressRing : ProgressBar
+    {
+        public static readonly BindableProperty RingThicknessProperty =
+            BindableProperty.Create(nameof(RingThickness), typeof(double), typeof(ProgressRing), 5.0);
+
+        public static readonly BindableProperty RingBaseColorProperty =
+            BindableProperty.Create(nameof(RingBaseColor), typeof(Color), typeof(ProgressRing), Color.Default);
+
+        public static readonly BindableProperty RingProgressColorProperty =
+            BindableProperty.Create(nameof(RingProgressColor), typeof(Color), typeof(ProgressRing), Color.Default);
+
+        public double RingThickness
+        {
+            get => (double)GetValue(RingThicknessProperty);
+            set => SetValue(RingThicknessProperty, value);
+        }
+
+        public Color RingBaseColor
+        {
+            get => (Color)GetValue(RingBaseColorProperty);
+            set => SetValue(RingBaseColorProperty, value);
+        }
+
+        public Color RingProgressColor
+        {
+            get => (Color)GetValue(RingProgressColorProperty);
+            set => SetValue(RingProgressColorProperty, value);
+        }
+    }
+}
