@@ -1,0 +1,7 @@
+namespace Core
+{
+    public interface IConvertSizeService
+    {
+        string GetConvertSize(long quota);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Core
+{
+    public interface IFileService
+    {
+        Task<string> SaveFile(byte[] file);
+    }
+}

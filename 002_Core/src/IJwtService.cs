@@ -1,0 +1,7 @@
+namespace Core
+{
+    public interface IJwtService
+    {
+        bool IsValid(string accessToken);
+    }
+}

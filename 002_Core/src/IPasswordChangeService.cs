@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Core
+{
+    public interface IPasswordChangeService
+    {
+        Task<(bool success, string msg)> ChangePasswordAsync(string currentPassword, string newPassord);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Core
+{
+    public interface IRecoveryKeyService
+    {
+        Task<(bool success, string msg)> BackupAsync(string userId);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Core
+{
+    public interface IScanService
+    {
+        Task AuthorizeAsync(string code);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core
+{
+    public interface IValidationService
+    {
+        bool EmailValid(string email);
+    }
+}
