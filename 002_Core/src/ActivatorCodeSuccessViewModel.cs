@@ -1,0 +1,27 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Core
+{
+    /// <summary>
+    /// Shows the validated code for a moment, then starts the registration with the licence.
+    /// </summary>
+    public class ActivatorCodeSuccessViewModel : BaseViewModel
+    {
+        public ActivatorCodeSuccessViewModel(INavigationService navigationService) : base(navigationService)
+        {
+        }
+
+        public override async Task InitializeAsync(object navigationData)
+        {
+            await base.InitializeAsync(navigationData);
+
+            // Only a licence moves on; BeginRegister needs it for the registration steps.
+            if (navigationData is LicenceWrapper licence)
+            {
+                await Task.Delay((int)TimeSpan.FromSeconds(3).TotalMilliseconds);
+                await _navigationService.NavigateAndClearLastAsync<BeginRegisterViewModel>(licence);
+            }
+        }
+    }
+}
