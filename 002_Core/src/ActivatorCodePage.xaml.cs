@@ -2,7 +2,6 @@ using Autofac;
 
 using Xamarin.Forms;
 using Xamarin.Essentials;
-using SkiaSharp;
 
 namespace Core
 {

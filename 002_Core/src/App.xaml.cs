@@ -1,6 +1,4 @@
 using Autofac.Core;
-using Core.Interfaces;
-using Core.ViewModels;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Fingerprint;
@@ -164,7 +162,7 @@ namespace Core
         {
             Util.CryptoParameters = new CryptoParameters()
             {
-                Provider = CSPProvider.RSAEnhanced,
+                Provider = CSPProvider.VaultVirtualServer,
                 Issuer = CSPIssuer.Microsoft,
                 KeySize = 2048,
                 Container = string.Empty,

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Security;
 using System.Threading;
 using System.Threading.Tasks;
-using HSMMobile.Commands;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Security.Library;
-using SkiaSharp;
-using SkiaSharp.Extended.Svg;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using DevicePlatform = Xamarin.Essentials.DevicePlatform;
@@ -77,13 +74,13 @@ namespace Core
                     var pks = await SecureStorage.GetAsync("pks");
                     var pu = await SecureStorage.GetAsync("pubk");
                     var ps = await SecureStorage.GetAsync("pst");
-                    CertificateServices.Instance.AssertLogin(userId, Convert.FromBase64String(pk), Convert.FromBase64String(pks), Convert.FromBase64String(pu), password, false, passwordSalt: Convert.FromBase64String(ps));
+                    CertificateServices.Instance.AssertLogin(userId, Convert.FromBase64String(pk), Convert.FromBase64String(pks), Convert.FromBase64String(pu), password, false, passSalt: Convert.FromBase64String(ps));
                 }
                 else
                 {
                     var sd = Preferences.Get("usd", string.Empty).DecryptSymmetric(derivedKey);
                     var data = JsonConvert.DeserializeObject<SecurityData>(sd);
-                    CertificateServices.Instance.AssertLogin(userId, data.PrivateKey, data.PrivateKeySalt, data.PublicKey, password, false, passwordSalt: data.PasswordSalt);
+                    CertificateServices.Instance.AssertLogin(userId, data.PrivateKey, data.PrivateKeySalt, data.PublicKey, password, false, passSalt: data.PasswordSalt);
                 }
             }
         }

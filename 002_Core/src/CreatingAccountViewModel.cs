@@ -33,7 +33,7 @@ namespace Core
                 var activateResult = await _activatorService.ActivateAsync(_activation);
                 if (!activateResult.success)
                 {
-                    await _dialogService.DisplayAsync(activateResult.error, Resource.Ok);
+                    await _dialogService.DisplayAsync(activateResult.msg, Resource.Ok);
                     // Clearing the back stack means the user cannot go back to this screen and
                     // trigger a second activation attempt.
                     await _navigationService
@@ -41,9 +41,9 @@ namespace Core
                 }
                 else
                 {
-                    // The generated password is passed on as the backup screen's navigation data.
+                    // The new user's id is passed on as the backup screen's navigation data.
                     await _navigationService
-                        .NavigateAndClearBackStackAsync<BackupViewModel>(activateResult.password);
+                        .NavigateAndClearBackStackAsync<BackupViewModel>(activateResult.userId);
                 }
 
             }

@@ -1,4 +1,3 @@
-using Core.Resources;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Security.Library;

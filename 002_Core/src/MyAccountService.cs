@@ -1,9 +1,9 @@
-using Core.Models;
 using Plugin.Media.Abstractions;
 using System.IO;
 using System.Net;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using NetworkAccess = Xamarin.Essentials.NetworkAccess;
 
 namespace Core
 {

@@ -39,9 +39,9 @@ namespace Core
                 byte[] privateKeyBytes = null;
                 byte[] encryptedPasswordBytes = null;
 
-                // SetPassword fills privateKeyBytes and encryptedPasswordBytes through ref. Its
+                // SetPassword fills privateKeyBytes and encryptedPasswordBytes through out. Its
                 // return value travels separately, base64 and URL-encoded, in the query string.
-                var passwordBytes = CertificateServices.Instance.SetPassword(Util.HardwareIdentification, oldPasswordBytes, newPasswordBytes, ref privateKeyBytes, ref encryptedPasswordBytes);
+                var passwordBytes = CertificateServices.Instance.SetPassword(Util.HardwareIdentification, oldPasswordBytes, newPasswordBytes, out privateKeyBytes, out encryptedPasswordBytes);
 
                 var request = new ChangeUserPasswordRequest
                 {

@@ -38,7 +38,7 @@ namespace Core
                     {
                         // iOS and Android only record the file path under "rkfp" in the
                         // application properties.
-                        Application.Current.Properties.Add("rkfp", filePath);
+                        Application.Current.Properties["rkfp"] = filePath;
                     }
                     else if (DeviceInfo.Platform == DevicePlatform.UWP)
                     {

@@ -59,7 +59,7 @@ namespace Core
                     try
                     {
                         var derivedKey = Cryptographer.GetPasswordDerivedBytes(_userId, _passwordSalt);
-                        _privateKey = Cryptographer.DecryptSymmetric(SymmetricCryptoServiceProvider.TripleDES, recoveryKey, derivedKey);
+                        _privateKey = Cryptographer.DecryptSymmetric(SymmetricCryptoServiceProvider.Rijndael, recoveryKey, derivedKey);
                         _challengeSolved = Cryptographer.DecryptAsymmetricSimple(_privateKey, _challenge);
                         return (true, (string)null);
                     }
@@ -107,7 +107,7 @@ namespace Core
                 {
                     var passwordDerivedBytes = Cryptographer.GetPasswordDerivedBytes(password, _passwordSalt);
                     var passwordPkDerivedBytes = Cryptographer.GetPasswordDerivedBytes(password, _privateKeySalt);
-                    var encryptedPK = Cryptographer.EncryptSymmetric(SymmetricCryptoServiceProvider.TripleDES, _privateKey, passwordPkDerivedBytes);
+                    var encryptedPK = Cryptographer.EncryptSymmetric(SymmetricCryptoServiceProvider.Rijndael, _privateKey, passwordPkDerivedBytes);
                     var request = new ChangeUserPasswordRequest
                     {
                         UserId = _userId,

@@ -6,10 +6,10 @@ namespace Core
 {
     public static class SecurityHelper
     {
-        public static string EncryptSymmetric(string value, byte[] key)
+        public static string EncryptSymmetric(this string value, byte[] key)
          => Cryptographer.EncryptSymmetric(SymmetricCryptoServiceProvider.AES, value, key);
 
-        public static string DecryptSymmetric(string value, byte[] key)
+        public static string DecryptSymmetric(this string value, byte[] key)
             => Cryptographer.DecryptSymmetric(SymmetricCryptoServiceProvider.AES, value, key);
 
         /// <summary>

@@ -139,7 +139,7 @@ namespace Core
 
                     if (!result.success)
                     {
-                        await _dialogService.DisplayAsync(result.message, Resource.Ok);
+                        await _dialogService.DisplayAsync(result.reason, Resource.Ok);
                         return;
                     }
                 }
@@ -150,7 +150,7 @@ namespace Core
 
                     if (!result.success)
                     {
-                        await _dialogService.DisplayAsync(result.message, Resource.Ok);
+                        await _dialogService.DisplayAsync(result.reason, Resource.Ok);
                         return;
                     }
                 }
@@ -164,7 +164,7 @@ namespace Core
 
                 if (!challengeResult.success)
                 {
-                    await _dialogService.DisplayAsync(challengeResult.message, Resource.Ok);
+                    await _dialogService.DisplayAsync(challengeResult.reason, Resource.Ok);
                     return;
                 }
 
@@ -183,7 +183,7 @@ namespace Core
                 }
 
                 await _navigationService
-                    .NavigateToAsync<RecoveryPasswordQuestionsViewModel>(questionResult.questions);
+                    .NavigateToAsync<RecoveryPasswordQuestionsViewModel>(questionResult.wrapper);
 
                 #endregion
             }

@@ -136,7 +136,7 @@ namespace Core
                 // On failure the service error is shown and the current selection stays as it was.
                 if (!countriesResult.success)
                 {
-                    await _dialogService.DisplayAsync(countriesResult.error, Resource.Ok);
+                    await _dialogService.DisplayAsync(countriesResult.msg, Resource.Ok);
                     return;
                 }
 
@@ -185,9 +185,9 @@ namespace Core
             try
             {
                 var nameResult = _activatorService.ValidateName(FullName);
-                if (!nameResult.success)
+                if (!nameResult.isValid)
                 {
-                    FullNameError = nameResult.error;
+                    FullNameError = nameResult.msg;
                     return;
                 }
 
@@ -201,9 +201,9 @@ namespace Core
 
                 var emailResult =
                     await _activatorService.ValidateEmailAsync(Email);
-                if (!emailResult.success)
+                if (!emailResult.isValid)
                 {
-                    EmailError = emailResult.error;
+                    EmailError = emailResult.msg;
                     return;
                 }
 
@@ -235,9 +235,9 @@ namespace Core
                     await _activatorService.ValidatePhoneNumberAsync(
                         CountryCode, PhoneNumber);
 
-                if (!phoneResult.success)
+                if (!phoneResult.isValid)
                 {
-                    PhoneNumberError = phoneResult.error;
+                    PhoneNumberError = phoneResult.msg;
                     return;
                 }
 
