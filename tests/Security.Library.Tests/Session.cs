@@ -24,7 +24,7 @@ namespace Security.Library.Tests
 
         public static CertificateServices Services => CertificateServices.Instance;
 
-        private static bool Configure()
+        public static bool Configure()
         {
             Util.CryptoParameters = new CryptoParameters { Provider = CSPProvider.VaultVirtualServer, Issuer = CSPIssuer.Microsoft, KeySize = 2048, Container = "", ProviderType = CSPProviderType.RsaFull };
             Util.Culture = CultureInfo.InvariantCulture;

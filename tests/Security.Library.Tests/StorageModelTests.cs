@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Xunit;
 
@@ -9,7 +8,7 @@ namespace Security.Library.Tests
         [Fact]
         public void L7_SettingsFileAndStoreHelpers()
         {
-            Assert.NotNull(Session.Services);
+            Session.Configure();
             ConfigurationPersistence.Save("settings.mv", new byte[] { 1 }, new byte[] { 2 }, new byte[] { 3 }, "alice1");
             Assert.True(ConfigurationPersistence.ExistsPinFile());
             ConfigurationPersistence.Load("settings.mv", out var pk, out var pkSalt, out var publicKey, out var userKey);
@@ -19,7 +18,7 @@ namespace Security.Library.Tests
             Assert.False(ConfigurationPersistence.ExistsPinFile());
 
             var store = IsolatedStorageWrapper.Instance;
-            var serial = Guid.NewGuid().ToString("N");
+            const string serial = "l7serial";
             var local = store.GetLocalFileFromURI("https://host/box/a.bin", MessageViewEnum.Received, serial);
             store.MyStore.CreateDirectory(Path.GetDirectoryName(local));
             store.MyStore.CreateFile(local).Dispose();
@@ -31,7 +30,6 @@ namespace Security.Library.Tests
         [Fact]
         public void L8_ClientModelStatusFeaturesAndQuota()
         {
-            Assert.NotNull(Session.Services);
             var client = new ClientModel { Quota = 2L << 30, UsageQuota = 512L << 20, Product = (int)ProductEnum.Document };
             Assert.Equal("2 GB", client.FormatedQuota);
             Assert.Equal(0.25f, client.FormatedQuotaUsage);
