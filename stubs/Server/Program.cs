@@ -1,4 +1,4 @@
-// Stand-in for the app's backend, the Quamefen sign-in service (AppConfiguration.ApiUrl), which can't be had here.
+// Stand-in for the app's backend, the sign-in service at AppConfiguration.ApiUrl, which can't be had here.
 // Plain: state is in memory and every answer is computed from what the app sent; accounts come only from the
 // app's own activation. The licence look-ups always refuse, so the licence check stays in force.
 using System.Security.Cryptography;
@@ -264,13 +264,6 @@ app.MapPost("/api/auth/external/authorize", async (HttpRequest r) =>
         app.Logger.LogInformation("External login {Code} approved by {UserId}", code, c.User.Id);
         return Results.NoContent();
     }
-});
-
-// What the site that showed the code would ask: who approved it.
-app.MapGet("/api/auth/external/{code}", (string code) =>
-{
-    lock (gate)
-        return Guid.TryParse(code, out var id) && approvals.TryGetValue(id, out var a) ? Results.Json(new { Code = id, ApprovedBy = a.UserId, ApprovedOn = a.On }) : Problem(404, "Code", "The code has not been approved.");
 });
 
 #endregion
