@@ -9,7 +9,7 @@ namespace Core
         public static string Whitelabel = "quamefen";
         
 
-        public static string ApiUrl => "https://api.quamefen.example";
+        public static string ApiUrl { get; set; } = "https://api.quamefen.example";
         public static string AppCenterKey => "android=YOUR_ANDROID_APPCENTER_KEY;ios=iOSAppCenterKey";
 
         /// <summary>
