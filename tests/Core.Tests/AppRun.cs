@@ -15,6 +15,7 @@ namespace Core.Tests
     {
         private readonly Process _process;
         private readonly List<string> _lines = new List<string>();
+        private readonly List<string> _log = new List<string>();
         private int _read, _echo;
 
         public AppRun(string dataDir, string apiUrl)
@@ -30,7 +31,7 @@ namespace Core.Tests
             start.EnvironmentVariables["APP_API_URL"] = apiUrl;
             _process = Process.Start(start);
             _process.OutputDataReceived += (s, e) => Add(e.Data);
-            _process.ErrorDataReceived += (s, e) => Add(e.Data == null ? null : "   log: " + e.Data);
+            _process.ErrorDataReceived += (s, e) => { lock (_log) _log.Add(e.Data); };
             _process.BeginOutputReadLine();
             _process.BeginErrorReadLine();
         }
@@ -45,8 +46,8 @@ namespace Core.Tests
             }
         }
 
-        /// <summary>All the host printed: screens, dialogs ("?? "), answers and logs.</summary>
-        public string Output { get { lock (_lines) return string.Join(Environment.NewLine, _lines); } }
+        /// <summary>All the host printed: screens, dialogs ("?? ") and answers, then its log.</summary>
+        public string Output { get { lock (_lines) lock (_log) return string.Join(Environment.NewLine, _lines.Concat(_log)); } }
 
         public IEnumerable<string> Dialogs { get { lock (_lines) return _lines.Where(l => l.StartsWith("?? ")).ToList(); } }
 
@@ -78,7 +79,13 @@ namespace Core.Tests
 
         public void Type(string entry, string text) => Send($"type \"{entry}\" {text}");
 
-        public void Tap(string target) => Send("tap " + target);
+        /// <summary>A tap, then a person's pause: the PIN pad ignores a digit that comes within 100 ms
+        /// of the last.</summary>
+        public void Tap(string target)
+        {
+            Send("tap " + target);
+            Thread.Sleep(150);
+        }
 
         /// <summary>The answer to the open dialog, or to the next one.</summary>
         public void Answer(string text) => Send("answer " + text);
