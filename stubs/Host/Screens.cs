@@ -27,37 +27,40 @@ namespace Host
         }
 
         #region Pages
-        /// <summary>The pages a person sees: the top modal, or the main page, with what they show.</summary>
-        public static List<Page> Shown()
+        /// <summary>The top modal, or the main page, with the pages it holds. A flyout's menu and detail
+        /// both appear, as on Android; a person sees the menu only while it is presented.</summary>
+        private static List<Page> Pages(bool seen)
         {
             var app = Application.Current;
             var modals = app?.MainPage?.Navigation.ModalStack;
             var list = new List<Page>();
-            Add(list, modals?.Count > 0 ? modals.Last() : app?.MainPage);
+            Add(list, modals?.Count > 0 ? modals.Last() : app?.MainPage, seen);
             return list;
         }
 
-        private static void Add(List<Page> list, Page page)
+        private static void Add(List<Page> list, Page page, bool seen)
         {
             if (page == null) return;
             list.Add(page);
             if (page is NavigationPage navigation)
-                Add(list, navigation.CurrentPage);
+                Add(list, navigation.CurrentPage, seen);
             else if (page is FlyoutPage flyout)
             {
-                Add(list, flyout.Flyout);
-                Add(list, flyout.Detail);
+                if (!seen || flyout.IsPresented)
+                    Add(list, flyout.Flyout, seen);
+                if (!seen || !flyout.IsPresented)
+                    Add(list, flyout.Detail, seen);
             }
         }
 
-        /// <summary>The screen's own page: the last in a navigation stack, a flyout's detail page.</summary>
-        public static Page Screen => Shown().LastOrDefault();
+        /// <summary>The page a person sees: the last in a navigation stack, a flyout's detail or menu.</summary>
+        public static Page Screen => Pages(true).LastOrDefault();
 
         /// <summary>Runs on the main thread after each piece of work: pages that came into view appear,
         /// pages that left disappear, and a new screen is printed once it has settled.</summary>
         public static void Refresh()
         {
-            var shown = Shown();
+            var shown = Pages(false);
             foreach (var page in _shown.Where(p => !shown.Contains(p)).Reverse())
                 page.SendDisappearing();
             foreach (var page in shown.Where(p => !_shown.Contains(p)))
@@ -67,7 +70,7 @@ namespace Host
             }
             _shown = shown;
 
-            var screen = shown.LastOrDefault();
+            var screen = Screen;
             if (screen != _appeared)
             {
                 _appeared = screen;
@@ -85,41 +88,28 @@ namespace Host
         #endregion
 
         #region Texts
-        /// <summary>The screen's page type and its visible texts, one a line; a flyout's menu first.</summary>
+        /// <summary>The pages to the screen and its visible texts, one a line.</summary>
         public static string Text()
         {
-            var pages = Shown();
-            var lines = new List<string> { "== " + string.Join(" > ", pages.Select(p => p.GetType().Name)) };
+            var lines = new List<string> { "== " + string.Join(" > ", Pages(true).Select(p => p.GetType().Name)) };
             int entry = 0;
-            foreach (var page in Own(pages))
-            {
-                if (Own(pages).Count() > 1)
-                    lines.Add(" (" + page.GetType().Name + ")");
-                var names = Names(page);
-                foreach (var element in Visible(page))
+            foreach (var (element, name) in Elements())
+                switch (element)
                 {
-                    names.TryGetValue(element, out var name);
-                    switch (element)
-                    {
-                        case Label label when LabelText(label).Trim() != "":
-                            lines.Add("  " + LabelText(label).Replace("\n", "\n  ")); break;
-                        // Buttons in a row (a keypad) share a line.
-                        case Button button when lines.Last().EndsWith("]"):
-                            lines[lines.Count - 1] += " [" + button.Text + "]"; break;
-                        case Button button:
-                            lines.Add("  [" + button.Text + "]"); break;
-                        case InputView input:
-                            lines.Add($"  <{++entry} {(input as Entry)?.Placeholder ?? name}: {(input as Entry)?.Text ?? (input as Editor)?.Text}>"); break;
-                        case Switch toggle:
-                            lines.Add($"  ({name}{(name == null ? "" : " ")}{(toggle.IsToggled ? "on" : "off")})"); break;
-                    }
+                    case Label label when LabelText(label).Trim() != "":
+                        lines.Add("  " + LabelText(label).Replace("\n", "\n  ")); break;
+                    // Buttons in a row (a keypad) share a line.
+                    case Button button when lines.Last().EndsWith("]"):
+                        lines[lines.Count - 1] += " [" + button.Text + "]"; break;
+                    case Button button:
+                        lines.Add("  [" + button.Text + "]"); break;
+                    case InputView input:
+                        lines.Add($"  <{++entry} {(input as Entry)?.Placeholder ?? name}: {(input as Entry)?.Text ?? (input as Editor)?.Text}>"); break;
+                    case Switch toggle:
+                        lines.Add($"  ({name}{(name == null ? "" : " ")}{(toggle.IsToggled ? "on" : "off")})"); break;
                 }
-            }
             return string.Join(Environment.NewLine, lines);
         }
-
-        // The pages that show content of their own, not the containers around them.
-        private static IEnumerable<Page> Own(List<Page> pages) => pages.Where(p => !(p is NavigationPage) && !(p is FlyoutPage));
 
         private static string LabelText(Label label)
             => label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text ?? "";
@@ -148,12 +138,11 @@ namespace Host
 
         private static IEnumerable<(Element element, string name)> Elements()
         {
-            foreach (var page in Own(Shown()))
-            {
-                var names = Names(page);
-                foreach (var e in Visible(page))
-                    yield return (e, names.TryGetValue(e, out var name) ? name : null);
-            }
+            var page = Screen;
+            if (page == null) yield break;
+            var names = Names(page);
+            foreach (var e in Visible(page))
+                yield return (e, names.TryGetValue(e, out var name) ? name : null);
         }
         #endregion
 
@@ -183,6 +172,12 @@ namespace Host
             var found = all.FirstOrDefault(e => Is(target, e.name, e.element.AutomationId, (e.element as SvgImage)?.ResourceId, (e.element as Entry)?.Placeholder)).element
                 ?? all.FirstOrDefault(e => e.element is Button b && Is(target, b.Text)).element
                 ?? all.FirstOrDefault(e => e.element is Label l && (Is(target, LabelText(l)) || l.FormattedText?.Spans.Any(s => Is(target, s.Text)) == true)).element;
+            // The menu button of a flyout's navigation bar (MenuPage's title, ☰) opens or closes it.
+            if (found == null && Application.Current.MainPage is FlyoutPage flyout && Is(target, flyout.Flyout.Title, "menu"))
+            {
+                flyout.IsPresented = !flyout.IsPresented;
+                return;
+            }
             if (found == null)
                 throw new ArgumentException("nothing to tap: " + target);
 
