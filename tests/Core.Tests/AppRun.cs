@@ -52,7 +52,7 @@ namespace Core.Tests
         public IEnumerable<string> Dialogs { get { lock (_lines) return _lines.Where(l => l.StartsWith("?? ")).ToList(); } }
 
         /// <summary>Sends a command and waits until the host has run it; its "! " error fails the test.</summary>
-        private List<string> Send(string command)
+        public List<string> Send(string command)
         {
             var marker = "#" + ++_echo;
             _process.StandardInput.WriteLine(command);
