@@ -34,7 +34,7 @@ namespace Host
             });
         }
 
-        private const string Help = "commands: type <entry|\"placeholder\"> <text> | tap <text|name> | answer <text> | pick <file> | scan <text> | licence <organization> | show | quit";
+        private const string Help = "commands: type <entry|\"placeholder\"> <text> | tap <text|name> | answer <text> | pick <file> | photo <file> | scan <text> | licence <organization> | show | quit";
 
         public static void Main(string[] args)
         {
@@ -66,6 +66,10 @@ namespace Host
                         case "pick":
                             // The file the next file picker returns; none means the person cancels it.
                             Environment.SetEnvironmentVariable("APP_PICK_FILE", rest);
+                            break;
+                        case "photo":
+                            // The photo the next photo picker (Plugin.Media) returns; none = cancelled.
+                            Environment.SetEnvironmentVariable("APP_PICK_PHOTO", rest);
                             break;
                         case "scan":
                             // A camera read: the scanner raises it on a thread of its own.
