@@ -34,7 +34,7 @@ namespace Host
             });
         }
 
-        private const string Help = "commands: type <entry|\"placeholder\"> <text> | tap <text|name> | answer <text> | pick <file> | photo <file> | scan <text> | licence <organization> | show | quit";
+        private const string Help = "commands: type <entry|\"placeholder\"> <text> | tap <text|name|switch N> | answer <text> | pick <file> | photo <file> | scan <text> | licence <organization> | show | quit";
 
         public static void Main(string[] args)
         {

@@ -171,6 +171,8 @@ namespace Host
             var all = Elements().ToList();
             var found = all.FirstOrDefault(e => Is(target, e.name, e.element.AutomationId, (e.element as SvgImage)?.ResourceId, (e.element as Entry)?.Placeholder)).element
                 ?? all.FirstOrDefault(e => e.element is Button b && Is(target, b.Text)).element
+                // A switch has no text of its own: "switch N" is the N-th on the screen.
+                ?? (target.StartsWith("switch ") && int.TryParse(target.Substring(7), out var n) ? all.Where(e => e.element is Switch).ElementAtOrDefault(n - 1).element : null)
                 ?? all.FirstOrDefault(e => e.element is Label l && (Is(target, LabelText(l)) || l.FormattedText?.Spans.Any(s => Is(target, s.Text)) == true)).element;
             // The menu button of a flyout's navigation bar (MenuPage's title, ☰) opens or closes it.
             if (found == null && Application.Current.MainPage is FlyoutPage flyout && Is(target, flyout.Flyout.Title, "menu"))
@@ -224,7 +226,9 @@ namespace Host
                 tap.SendTapped(view);
         }
 
-        private static bool Tappable(View v) => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
+        // An SvgImage's own tap (its first recognizer) counts only when it has a Command: else the touch
+        // goes to what holds it (the camera badge's frame on My account).
+        private static bool Tappable(View v) => v.GestureRecognizers.OfType<TapGestureRecognizer>().Skip(v is SvgImage s && s.Command == null ? 1 : 0).Any();
 
         private static bool Is(string target, params string[] values)
             => values.Any(v => v != null && string.Equals(v.Trim(), target.Trim(), StringComparison.OrdinalIgnoreCase));
