@@ -60,11 +60,13 @@ namespace Core.Tests
                 app.Tap(digit.ToString());
         }
 
-        /// <summary>A new account, logged in on a new phone, with a PIN made: the app at Home.</summary>
-        public static AppRun AtHome(AppFixture fixture, out string phone, string password = "Abc123!x", string pin = "123456")
+        /// <summary>A new account (of the e-mail given, else a new one), logged in on a new phone, with a
+        /// PIN made: the app at Home.</summary>
+        public static AppRun AtHome(AppFixture fixture, out string phone, string password = "Abc123!x", string pin = "123456", string email = null)
         {
             phone = fixture.NewPhone();
             var person = NewPerson();
+            person.Email = email ?? person.Email;
             var app = fixture.Start(phone);
             Register(app, person.Email, person.Phone, password);
             app.Tap("Skip and finish");
