@@ -8,22 +8,8 @@ namespace Plugin.Media.Abstractions
 {
     public interface IMedia
     {
-        bool IsCameraAvailable { get; }
-
-        bool IsTakePhotoSupported { get; }
-
-        bool IsPickPhotoSupported { get; }
-
-        Task<bool> Initialize();
-
-        Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options);
-
-        Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null);
+        Task<MediaFile> PickPhotoAsync();
     }
-
-    public class StoreCameraMediaOptions { }
-
-    public class PickMediaOptions { }
 
     public class MediaFile : IDisposable
     {
@@ -44,18 +30,8 @@ namespace Plugin.Media
 
         private sealed class NoCamera : IMedia
         {
-            public bool IsCameraAvailable => false;
-
-            public bool IsTakePhotoSupported => false;
-
-            public bool IsPickPhotoSupported => true;
-
-            public Task<bool> Initialize() => Task.FromResult(true);
-
-            public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options) => throw new NotSupportedException("No camera available.");
-
             // Read at call time.
-            public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null)
+            public Task<MediaFile> PickPhotoAsync()
             {
                 var path = Environment.GetEnvironmentVariable("APP_PICK_PHOTO");
                 return Task.FromResult(string.IsNullOrEmpty(path) ? null : new MediaFile(path));
