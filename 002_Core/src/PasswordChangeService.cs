@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Security.Library;
@@ -62,6 +63,15 @@ namespace Core
                 // The stored password is replaced only after the server accepts the change, so a
                 // failed request leaves the local copy matching the old password.
                 await SecureStorage.SetAsync("sek", newPassord);
+
+                // The session values stored at login are encrypted with a key derived from "sek",
+                // so they move to the new one; otherwise the logout that follows can't read the
+                // session to unregister the device.
+                var oldKey = Cryptographer.GetPasswordDerivedBytesFast(currentPassword, Util.GetSecureFilesMasterKeyMobile());
+                var newKey = Cryptographer.GetPasswordDerivedBytesFast(newPassord, Util.GetSecureFilesMasterKeyMobile());
+                // ("usd" is not kept in Preferences on UWP.)
+                foreach (var key in new[] { "luk", "ask", "uek", "tk", "rtk", "usd" }.Where(k => Preferences.Get(k, string.Empty) != string.Empty))
+                    Preferences.Set(key, Preferences.Get(key, string.Empty).DecryptSymmetric(oldKey).EncryptSymmetric(newKey));
 
                 return (true, null);
             });

@@ -120,6 +120,8 @@ namespace Core.Tests
                 Assert.Contains(Resource.YourPersonalPasswordHasBeenChangedSuccessfully, app.WaitFor("ChangedPasswordPage", 60));
                 app.Tap(Resource.SaveBackupFile);
                 app.WaitFor("LoginPage", 60);
+                // Logged out: the device was unregistered with the session read under the new password.
+                Assert.Contains("DELETE /api/devices/", app.Output);
                 Steps.LogIn(app, email, New);
             }
         }
