@@ -34,9 +34,13 @@ namespace Host
             });
         }
 
-        private const string Help = "commands: type <entry|\"placeholder\"> <text> | tap <text|name|switch N> | answer <text> | pick <file> | photo <file> | scan <text> | licence <organization> | show | quit";
+        private const string Help = "commands: type <entry|\"placeholder\"> <text> | tap <text|name|switch N> | answer <text> | pick <file> | photo <file> | scan <text> | back | show | quit";
 
-        public static void Main(string[] args)
+        public static void Main(string[] args) => Run(null);
+
+        /// <summary>The command loop; extra runs a command the loop doesn't know (a test host's) and
+        /// says whether it knew it.</summary>
+        public static void Run(Func<string, string, bool> extra)
         {
             Console.WriteLine(Help);
             Start();
@@ -76,31 +80,19 @@ namespace Host
                             var scanner = UI.Invoke(() => Screens.Find<ZXingScannerView>()) ?? throw new InvalidOperationException("no scanner on the screen");
                             scanner.RaiseScanResult(new Result(rest, null, null, BarcodeFormat.QR_CODE));
                             break;
-                        case "licence":
-                            // Registration begins behind the licence check (which the server stand-in
-                            // always refuses), with a licence of the person's own.
-                            UI.Invoke(() => IoCContainer.Instance.Resolve<INavigationService>().NavigateToAsync<BeginRegisterViewModel>(new LicenceWrapper
-                            {
-                                LicenceId = Guid.NewGuid().ToString(),
-                                OrganizationId = Guid.NewGuid().ToString(),
-                                Organization = rest,
-                                Company = rest,
-                                CreatedOn = DateTime.Today.ToString("d"),
-                                Timestamp = DateTime.UtcNow
-                            }));
+                        case "back":
+                            UI.Invoke(() => { Screens.Back(); return 0; });
                             break;
                         case "show":
                             UI.Invoke(() => { Screens.PrintScreen(); return 0; });
-                            break;
-                        case "echo":
-                            Screens.Print(rest);
                             break;
                         case "quit":
                             return;
                         case "":
                             break;
                         default:
-                            Screens.Print(Help);
+                            if (extra?.Invoke(words[0], rest) != true)
+                                Screens.Print(Help);
                             break;
                     }
                 }

@@ -220,6 +220,15 @@ namespace Host
             throw new ArgumentException("nothing tappable at " + target);
         }
 
+        /// <summary>The phone's back button, as the Android platform sends it: to the top modal, else the
+        /// main page (a page pops itself or a navigation stack pops); unhandled, the app goes to the background.</summary>
+        public static void Back()
+        {
+            var main = Application.Current.MainPage;
+            if (!(main.Navigation.ModalStack.LastOrDefault() ?? main).SendBackButtonPressed())
+                Print("(the app went to the background)");
+        }
+
         private static void SendTapped(IEnumerable<IGestureRecognizer> recognizers, View view)
         {
             foreach (var tap in recognizers.OfType<TapGestureRecognizer>())

@@ -8,7 +8,7 @@ using System.Threading;
 namespace Core.Tests
 {
     /// <summary>
-    /// One start of the app: stubs/Host in its own process (a fresh IoC container, Application and
+    /// One start of the app: stubs/Host (through tests/Core.Tests.Host) in its own process (a fresh IoC container, Application and
     /// session each time, as when a phone starts the app), used through its stdin commands.
     /// </summary>
     public sealed class AppRun : IDisposable
@@ -20,7 +20,7 @@ namespace Core.Tests
 
         public AppRun(string dataDir, string apiUrl)
         {
-            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Core.Tests.Host.exe") + "\"")
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,

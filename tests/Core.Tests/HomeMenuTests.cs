@@ -159,8 +159,9 @@ namespace Core.Tests
                 app.Tap("switch 2");
                 Assert.Equal(new[] { "off", "off" }, Switches(app.Show()));
 
-                // The guide is no longer shown before scanning, and the switches are kept.
-                Menu(app, Resource.AuthenticatorID);
+                // The phone's back button returns Home; the guide is no longer shown before scanning,
+                // and the switches are kept.
+                app.Send("back");
                 app.WaitFor("HomePage");
                 app.Tap(ResourceWL.ScanQRCode);
                 app.WaitFor("ScanPage");

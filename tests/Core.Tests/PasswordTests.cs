@@ -75,7 +75,13 @@ namespace Core.Tests
             var email = Steps.NewPerson().Email;
             using (var app = _app.Start(phone))
             {
-                Recover(app, ToBackupFileStep(app, phone, email), "Lisbon");
+                var backup = ToBackupFileStep(app, phone, email);
+                // The phone's back button returns to the e-mail step.
+                app.Send("back");
+                app.WaitFor("RecoveryPasswordPage");
+                app.Tap("CONTINUE");
+                app.WaitFor("SelectBackupFilePage");
+                Recover(app, backup, "Lisbon");
                 Assert.Contains(Resource.PasswordChangeCompletedSuccessfully, app.WaitFor("RecoveryPasswordCompletedPage", 60));
                 app.Tap(Resource.SkipAndFinish);
                 app.WaitFor("LoginPage");
