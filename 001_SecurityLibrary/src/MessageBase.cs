@@ -78,9 +78,6 @@ namespace Security.Library
         protected AsymmetricAlgorithm OpenPrivateKey()
         {
             var privateKey = CertificateServices.Instance.GetPrivateKey();
-            if (privateKey == null)
-                throw new ApplicationException("No private key is loaded: log in first (AssertLogin), without an IUserKeyService.");
-
             var rsa = new RSACryptoServiceProvider { PersistKeyInCsp = false };
             rsa.FromXmlStringExtension(CryptographyUtility.GetString(privateKey));
             return rsa;

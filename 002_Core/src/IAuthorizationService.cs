@@ -24,7 +24,5 @@ namespace Core
         Task<Dictionary<string, string>> GetAuthorizationHeaderAsync();
 
         Task RegisterDeviceAsync(bool forceRegister = false);
-
-        Task<string> GetAccessTokenAsync();
     }
 }

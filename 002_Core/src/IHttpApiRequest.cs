@@ -14,16 +14,8 @@ namespace Core
 
         Task PatchAsync(string requestUri, object body, Dictionary<string, string> headers = null);
 
-        Task<TResponse> DeleteAsync<TResponse>(string requestUri, Dictionary<string, string> headers = null);
-
         Task DeleteAsync(string requestUri, Dictionary<string, string> headers = null);
 
-        Task<TResponse> PutAsync<TResponse>(string requestUri, object body, Dictionary<string, string> headers = null);
-
-        Task PutAsync(string requestUri, object body, Dictionary<string, string> headers = null);
-
         Task<TResponse> GetAsync<TResponse>(string requestUri, Dictionary<string, string> headers = null);
-
-        Task DownloadAsync(string requestUri, string pathToDownload, Dictionary<string, string> headers = null);
     }
 }

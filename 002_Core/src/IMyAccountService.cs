@@ -7,8 +7,6 @@ namespace Core
     {
         Task<MyAccountWrapper> GetUserAsync(bool forceSync);
 
-        Task<(bool Success, string Message)> UpdateAccountAsync(MyAccountWrapper item);
-
         Task<(bool Success, string Message)> UpdateAccountAsync(string name, string email);
 
         Task<(bool Success, string Message)> UpdateAccountAsync(MediaFile avatar);

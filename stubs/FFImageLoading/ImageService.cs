@@ -5,7 +5,7 @@ using FFImageLoading.Cache;
 
 namespace FFImageLoading.Cache
 {
-    public enum CacheType { Memory, Disk, All }
+    public enum CacheType { All }
 }
 
 namespace FFImageLoading.Work

@@ -1,14 +1,12 @@
 // Stand-in for the Microsoft.AppCenter and Microsoft.AppCenter.Crashes packages (not served):
-// Start only records that it ran; a tracked error is written to standard error.
+// Start does nothing; a tracked error is written to standard error.
 using System;
 
 namespace Microsoft.AppCenter
 {
     public static class AppCenter
     {
-        public static bool Configured { get; private set; }
-
-        public static void Start(string appSecret, params Type[] services) => Configured = true;
+        public static void Start(string appSecret, params Type[] services) { }
     }
 }
 

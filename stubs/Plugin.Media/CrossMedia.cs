@@ -11,14 +11,11 @@ namespace Plugin.Media.Abstractions
         Task<MediaFile> PickPhotoAsync();
     }
 
-    public class MediaFile : IDisposable
+    public class MediaFile
     {
         public MediaFile(string path) => Path = path;
 
         public string Path { get; }
-
-        // The file is opened by whoever reads Path; nothing is held here.
-        public void Dispose() { }
     }
 }
 

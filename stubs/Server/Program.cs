@@ -1,6 +1,7 @@
 // Stand-in for the app's backend, the sign-in service at AppConfiguration.ApiUrl, which can't be had here.
-// Plain: state is in memory and every answer is computed from what the app sent; accounts come only from the
-// app's own activation. The licence look-ups always refuse, so the licence check stays in force.
+// Plain: state is in memory and every answer is computed from what the app sent, except the fixed ones: the
+// quota (1 GiB) and the country lists, read from countries.json. Accounts come only from activation, which
+// creates the account and is reached only behind the licence check; the licence look-ups always refuse.
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Encodings.Web;
@@ -25,16 +26,15 @@ const string SessionGone = "The login session is not valid or has expired.";
 var gate = new object();
 var users = new Dictionary<string, User>();
 var sessions = new Dictionary<string, Session>();
-var refreshTokens = new Dictionary<string, string>();            // refresh token -> user id
 var recoveries = new Dictionary<string, Recovery>();             // user id -> recovery challenge
 var devices = new Dictionary<string, Device>();                  // device id -> device
 var photos = new Dictionary<string, byte[]>();                   // user id -> image bytes
-var approvals = new Dictionary<Guid, (string UserId, DateTime On)>(); // external-login code -> approver
+var approvals = new HashSet<Guid>();                             // external-login codes used
 var usedLicences = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 var jwtKey = RandomNumberGenerator.GetBytes(32);
 var countries = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "countries.json"))).AsObject();
 
-#region Login: begin (E1), password (E2), finish (E3), refresh (E4), resend (E5)
+#region Login: begin (E1), password (E2), finish (E3)
 
 // Auth errors travel as 200 with a non-zero AuthStatus: LoginService reads them without Handle().
 app.MapGet("/api/auth/begin", (string u, string d) =>
@@ -45,7 +45,7 @@ app.MapGet("/api/auth/begin", (string u, string d) =>
         var key = Guid.NewGuid().ToString("N");
         var challenge = RandomNumberGenerator.GetBytes(32);
         sessions[key] = new Session { Key = key, UserId = user.Id, DeviceId = d ?? "", Challenge = challenge };
-        return Results.Json(new { AuthStatus = 0, Message = (string)null, AuthSessionKey = key, Challenge = B64(Encrypt(user.Certificate, challenge)), PasswordSalt = B64(user.PasswordSalt), MultiFactorAuthOTPMode = false });
+        return Results.Json(new { AuthStatus = 0, Message = (string)null, AuthSessionKey = key, Challenge = B64(Encrypt(user.Certificate, challenge)), PasswordSalt = B64(user.PasswordSalt) });
     }
 });
 
@@ -61,7 +61,7 @@ app.MapGet("/api/auth/{key}", (string key, string p) =>
             return AuthFail(-2, "Error_AuthSessionInvalidPassword");
         }
         s.Step = 1;
-        return Results.Json(new { AuthStatus = 0, Message = (string)null, AuthSessionKey = key, LoggedUserKey = user.Id, LoggedUserKPartition = (string)null, PrivateKey = B64(user.PrivateKey), PrivateSalt = B64(user.PrivateKeySalt), PublicKey = B64(user.Certificate), MultiFactorAuthOTPMode = false });
+        return Results.Json(new { AuthStatus = 0, Message = (string)null, LoggedUserKey = user.Id, PrivateKey = B64(user.PrivateKey), PrivateSalt = B64(user.PrivateKeySalt), PublicKey = B64(user.Certificate) });
     }
 });
 
@@ -81,36 +81,14 @@ app.MapGet("/api/auth/finish/{key}", (string key, string c, string o) =>
         if (bool.TryParse(o, out var removeOthers) && removeOthers)
             foreach (var id in devices.Where(x => x.Value.UserId == user.Id && x.Key != s.DeviceId).Select(x => x.Key).ToList())
                 devices.Remove(id);
-        var lastLogin = user.LastLogin;
-        user.LastLogin = DateTime.UtcNow;
         var (token, refresh) = Tokens(user.Id);
-        return Results.Json(new { AuthStatus = 0, Message = (string)null, AuthSessionKey = key, ACSKey = (string)null, LastLogin = lastLogin?.ToString("o"), PhoneNumber = user.Phone, MultiFactorAuthOTPMode = false, Token = token, RefreshToken = refresh });
+        return Results.Json(new { AuthStatus = 0, Message = (string)null, AuthSessionKey = key, Token = token, RefreshToken = refresh });
     }
-});
-
-app.MapPost("/api/auth/refresh", async (HttpRequest r) =>
-{
-    var b = await Body(r);
-    lock (gate)
-    {
-        var refresh = Str(b?["RefreshToken"]) ?? "";
-        if (!refreshTokens.TryGetValue(refresh, out var userId) || JwtSubject(Str(b?["AccessToken"])) != userId)
-            return Problem(401, "RefreshToken", "The refresh token is not valid.");
-        refreshTokens.Remove(refresh);
-        var (token, next) = Tokens(userId);
-        return Results.Json(new { AccessToken = token, RefreshToken = next });
-    }
-});
-
-// Accounts are confirmed at activation, so there is nothing to resend.
-app.MapGet("/api/client/resendconfirmationcodebyemail", (string e) =>
-{
-    lock (gate) return ByEmail(e) == null ? AuthFail(-1, "Error_AuthSessionUserNotFound") : Results.Json(new { AuthStatus = 0 });
 });
 
 #endregion
 
-#region Account: profile (E6), usage (E7), update (E12), photo (E13-E15), certificates (E16), password (E23)
+#region Account: profile (E6), usage (E7), update (E12), photo (E13-E15), password (E23)
 
 app.MapGet("/api/client/{userKey}", (string userKey, HttpRequest r) =>
 {
@@ -120,14 +98,14 @@ app.MapGet("/api/client/{userKey}", (string userKey, HttpRequest r) =>
         var u = c.User;
         if (u.Id != userKey) return Problem(403, "UserKey", "The profile asked for is not the caller's.");
         // CertificateSerialNumber is the user id: the photo key and the id recovery files are made with.
-        return Results.Json(new { PartitionKey = (string)null, Company = (string)null, CertificateSerialNumber = u.Id, Certificate = u.Certificate, u.Name, u.Email, Active = true, Activated = true, CreatedOn = u.Created, ActivatedOn = u.Created, Quota, UsageQuota = Used(u) });
+        return Results.Json(new { Company = (string)null, CertificateSerialNumber = u.Id, u.Name, u.Email, Quota, UsageQuota = Used(u) });
     }
 });
 
 app.MapGet("/api/client/usagesummary", (HttpRequest r) =>
 {
     lock (gate)
-        return Caller(r) is { } c ? Results.Json(new { Storage = new { Total = Quota, Itens = new[] { new { Type = 0, Used = Used(c.User) } } } }) : Unauthorised();
+        return Caller(r) is { } c ? Results.Json(new { Storage = new { Total = Quota, Itens = new[] { new { Used = Used(c.User) } } } }) : Unauthorised();
 });
 
 app.MapPost("/api/client/update", async (HttpRequest r) =>
@@ -181,17 +159,6 @@ app.MapGet("/api/client/photo", (string r) =>
     }
 });
 
-app.MapPost("/api/client/certificates", async (HttpRequest r) =>
-{
-    var ids = (await Body(r) as JsonArray)?.Select(Str).ToList();
-    lock (gate)
-    {
-        if (Caller(r) is not { }) return Unauthorised();
-        if (ids == null || ids.Any(id => id == null || !users.ContainsKey(id))) return Problem(404, "Certificate", "A certificate asked for is unknown.");
-        return Results.Json(ids.Select(id => new { UserIdentification = id, users[id].Certificate, IsUser = true }));
-    }
-});
-
 app.MapPost("/api/user/changecurrentpassword", async (HttpRequest r, string password) =>
 {
     var b = await Body(r);
@@ -206,7 +173,7 @@ app.MapPost("/api/user/changecurrentpassword", async (HttpRequest r, string pass
 
 #endregion
 
-#region Devices (E8-E10) and external-login approval (E11)
+#region Devices (E8, E10) and external-login approval (E11)
 
 app.MapPost("/api/devices", async (HttpRequest r) =>
 {
@@ -221,21 +188,7 @@ app.MapPost("/api/devices", async (HttpRequest r) =>
         if (others.Count > 0 && !(b?["overrideRegister"] is JsonValue v && v.TryGetValue(out bool take) && take))
             return Problem(400, "UserAlreadyHasDeviceRegistered", "The user already has another device registered.");
         others.ForEach(x => devices.Remove(x));
-        devices[id] = new Device { UserId = c.User.Id, Info = b.AsObject() };
-        return Results.NoContent();
-    }
-});
-
-app.MapMethods("/api/devices/{id}", ["PATCH"], async (string id, HttpRequest r) =>
-{
-    var b = await Body(r);
-    lock (gate)
-    {
-        if (Caller(r) is not { } c) return Unauthorised();
-        if (!devices.TryGetValue(id, out var device) || device.UserId != c.User.Id) return Problem(404, "DeviceId", "The device is not registered.");
-        // A channel-only update leaves the other fields null; those keep their values.
-        foreach (var field in new[] { "Channel", "PushKitToken", "OsVersion", "SwVersion" })
-            if (Str(b?[field]) is { } value) device.Info[field] = value;
+        devices[id] = new Device { UserId = c.User.Id };
         return Results.NoContent();
     }
 });
@@ -259,8 +212,7 @@ app.MapPost("/api/auth/external/authorize", async (HttpRequest r) =>
     {
         if (Caller(r) is not { } c) return Unauthorised();
         if (!Guid.TryParse(Str(b?["code"]), out var code)) return Problem(400, "Code", "The code is not an external-login code.");
-        if (approvals.ContainsKey(code)) return Problem(400, "Code", "The code has already been used.");
-        approvals[code] = (c.User.Id, DateTime.UtcNow);
+        if (!approvals.Add(code)) return Problem(400, "Code", "The code has already been used.");
         app.Logger.LogInformation("External login {Code} approved by {UserId}", code, c.User.Id);
         return Results.NoContent();
     }
@@ -290,8 +242,7 @@ app.MapPost("/api/user/activate", async (HttpRequest r) =>
         if (usedLicences.Contains(licence)) return Problem(400, "RowKey", "The licence is already registered.");
         var u = new User
         {
-            Id = Guid.NewGuid().ToString("N"), Licence = licence, Name = Str(b["Name"]), Email = Str(b["Email"]), Phone = Str(b["PhoneNumber"]),
-            WhiteLabel = Str(b["WhiteLabel"]), PreferredLanguage = Str(b["PreferredLanguage"]),
+            Id = Guid.NewGuid().ToString("N"), Name = Str(b["Name"]), Email = Str(b["Email"]), Phone = Str(b["PhoneNumber"]),
             Password = Bytes(b["Password"]), PasswordSalt = Bytes(b["PasswordSalt"]), PrivateKey = Bytes(b["PrivateKey"]), PrivateKeySalt = Bytes(b["PrivateKeySalt"]),
             Certificate = Bytes(b["Certificate"]), SecureQ1 = Bytes(b["SecureQ1"]), SecureQ2 = Bytes(b["SecureQ2"]), SecureA1 = Bytes(b["SecureA1"]), SecureA2 = Bytes(b["SecureA2"])
         };
@@ -400,24 +351,14 @@ long Used(User u) => photos.TryGetValue(u.Id, out var p) ? p.Length : 0;
 (string Token, string Refresh) Tokens(string userId)
 {
     var refresh = B64Url(RandomNumberGenerator.GetBytes(32));
-    refreshTokens[refresh] = userId;
     var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
     var unsigned = B64Url(JsonSerializer.SerializeToUtf8Bytes(new { alg = "HS256", typ = "JWT" })) + "." + B64Url(JsonSerializer.SerializeToUtf8Bytes(new { sub = userId, iat = now, exp = now + 3600 }));
     return (unsigned + "." + Sign(unsigned), refresh);
 }
 
-// The user a token of ours names, expired or not.
-string JwtSubject(string token)
-{
-    var parts = token?.Split('.');
-    if (parts?.Length != 3 || !Same(Encoding.ASCII.GetBytes(Sign(parts[0] + "." + parts[1])), Encoding.ASCII.GetBytes(parts[2]))) return null;
-    var payload = parts[1].Replace('-', '+').Replace('_', '/');
-    return Str(JsonNode.Parse(Convert.FromBase64String(payload.PadRight((payload.Length + 3) / 4 * 4, '=')))?["sub"]);
-}
-
 string Sign(string unsigned) => B64Url(HMACSHA256.HashData(jwtKey, Encoding.ASCII.GetBytes(unsigned)));
 
-static IResult AuthFail(int status, string message) => Results.Json(new { AuthStatus = status, Message = message, MultiFactorAuthOTPMode = false });
+static IResult AuthFail(int status, string message) => Results.Json(new { AuthStatus = status, Message = message });
 
 // Every refusal carries problem-details JSON: the app parses a 400's body and looks up keys of "errors".
 static IResult Problem(int status, string key, string message) =>
@@ -467,10 +408,8 @@ static byte[] Encrypt(byte[] certificate, byte[] plain)
 
 class User
 {
-    public string Id, Licence, Name, Email, Phone, WhiteLabel, PreferredLanguage;
+    public string Id, Name, Email, Phone;
     public byte[] Password, PasswordSalt, PrivateKey, PrivateKeySalt, Certificate, SecureQ1, SecureQ2, SecureA1, SecureA2;
-    public DateTime Created = DateTime.UtcNow;
-    public DateTime? LastLogin;
 }
 
 class Session
@@ -491,5 +430,4 @@ class Recovery
 class Device
 {
     public string UserId;
-    public JsonObject Info;
 }

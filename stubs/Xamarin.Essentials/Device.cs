@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace Xamarin.Essentials
 {
-    public enum NetworkAccess { Unknown, None, Internet }
+    public enum NetworkAccess { Internet }
 
     public static class Connectivity
     {
@@ -15,15 +15,11 @@ namespace Xamarin.Essentials
 
     public sealed class DevicePlatform
     {
-        private readonly string _name;
+        private DevicePlatform() { }
 
-        private DevicePlatform(string name) => _name = name;
-
-        public static DevicePlatform Android { get; } = new DevicePlatform("Android");
-        public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
-        public static DevicePlatform UWP { get; } = new DevicePlatform("UWP");
-
-        public override string ToString() => _name;
+        public static DevicePlatform Android { get; } = new DevicePlatform();
+        public static DevicePlatform iOS { get; } = new DevicePlatform();
+        public static DevicePlatform UWP { get; } = new DevicePlatform();
     }
 
     public static class DeviceInfo
@@ -53,7 +49,7 @@ namespace Xamarin.Essentials
         public static Task InvokeOnMainThreadAsync(Func<Task> funcTask) => funcTask();
     }
 
-    public enum PermissionStatus { Unknown, Denied, Granted }
+    public enum PermissionStatus { Granted }
 
     public static class Permissions
     {
