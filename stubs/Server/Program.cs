@@ -27,7 +27,7 @@ var gate = new object();
 var users = new Dictionary<string, User>();
 var sessions = new Dictionary<string, Session>();
 var recoveries = new Dictionary<string, Recovery>();             // user id -> recovery challenge
-var devices = new Dictionary<string, Device>();                  // device id -> device
+var devices = new Dictionary<string, string>();                  // device id -> user id
 var photos = new Dictionary<string, byte[]>();                   // user id -> image bytes
 var approvals = new HashSet<Guid>();                             // external-login codes used
 var usedLicences = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
@@ -79,7 +79,7 @@ app.MapGet("/api/auth/finish/{key}", (string key, string c, string o) =>
         // The same key as begin: renewal keeps begin's key, LoginService keeps finish's.
         s.Step = 2;
         if (bool.TryParse(o, out var removeOthers) && removeOthers)
-            foreach (var id in devices.Where(x => x.Value.UserId == user.Id && x.Key != s.DeviceId).Select(x => x.Key).ToList())
+            foreach (var id in devices.Where(x => x.Value == user.Id && x.Key != s.DeviceId).Select(x => x.Key).ToList())
                 devices.Remove(id);
         var (token, refresh) = Tokens(user.Id);
         return Results.Json(new { AuthStatus = 0, Message = (string)null, AuthSessionKey = key, Token = token, RefreshToken = refresh });
@@ -183,12 +183,12 @@ app.MapPost("/api/devices", async (HttpRequest r) =>
         if (Caller(r) is not { } c) return Unauthorised();
         var id = Str(b?["deviceId"]) ?? Str(b?["machine"]);
         if (string.IsNullOrEmpty(id) || id != c.Session.DeviceId) return Problem(400, "DeviceId", "The device id is missing or is not the caller's.");
-        var others = devices.Where(x => x.Value.UserId == c.User.Id && x.Key != id).Select(x => x.Key).ToList();
+        var others = devices.Where(x => x.Value == c.User.Id && x.Key != id).Select(x => x.Key).ToList();
         // LoginService looks for this key; overrideRegister takes the registration over.
         if (others.Count > 0 && !(b?["overrideRegister"] is JsonValue v && v.TryGetValue(out bool take) && take))
             return Problem(400, "UserAlreadyHasDeviceRegistered", "The user already has another device registered.");
         others.ForEach(x => devices.Remove(x));
-        devices[id] = new Device { UserId = c.User.Id };
+        devices[id] = c.User.Id;
         return Results.NoContent();
     }
 });
@@ -200,7 +200,7 @@ app.MapDelete("/api/devices/{id}", (string id, HttpRequest r) =>
     {
         if (Caller(r) is not { } c) return Unauthorised();
         sessions.Remove(c.Session.Key);
-        return devices.TryGetValue(id, out var device) && device.UserId == c.User.Id && devices.Remove(id)
+        return devices.TryGetValue(id, out var userId) && userId == c.User.Id && devices.Remove(id)
             ? Results.NoContent() : Problem(404, "DeviceId", "The device is not registered.");
     }
 });
@@ -425,9 +425,4 @@ class Recovery
     public byte[] Challenge;
     public bool Verified;
     public DateTime Created = DateTime.UtcNow;
-}
-
-class Device
-{
-    public string UserId;
 }
