@@ -38,10 +38,12 @@ namespace Security.Library
                     {
                         if (_instance == null)
                         {
-                            _instance = new CertificateServices();
-                            // Initialize runs inside the lock, so the first caller gets an
-                            // instance that already has parameters, culture and backing store.
-                            _instance.Initialize(Util.CryptoParameters, Util.ApplicationName, Util.Culture);
+                            // Initialize runs inside the lock and before the instance is published,
+                            // so no caller sees one without parameters, culture and backing store,
+                            // and a failed Initialize leaves none behind.
+                            var instance = new CertificateServices();
+                            instance.Initialize(Util.CryptoParameters, Util.ApplicationName, Util.Culture);
+                            _instance = instance;
                         }
                     }
                 }
@@ -364,7 +366,7 @@ namespace Security.Library
         }
         /// <summary>
         /// The password must decrypt pk with pkSalt. If it does not, the symmetric decrypt fails
-        /// and the session state is left partly updated.
+        /// and the earlier session is left as it was.
         /// </summary>
         public void AssertLogin(string user, byte[] pk, byte[] pkSalt, byte[] publicKey, SecureString password, bool isExpired, byte[] passSalt)
         {

@@ -95,7 +95,8 @@ namespace Security.Library
         }
         internal bool IsLoginRequired(string userIdentification, bool forceLogin)
         {
-            if (userIdentification == "USER")
+            // Only the user of the current session can be logged in.
+            if (userIdentification == "USER" || userIdentification != _lastLoggedUser)
             {
                 return true;
             }
@@ -114,21 +115,21 @@ namespace Security.Library
             return false;
         }
         /// <summary>
-        /// Session fields are written before decryption, so a wrong password that throws still
-        /// leaves the new user, salts and time in place.
+        /// pk is decrypted before any session field is written, so a wrong password that throws
+        /// leaves the earlier session as it was.
         /// </summary>
         internal void AssertLogin(string user, byte[] pk, byte[] pkSalt, byte[] publicKey, SecureString password, bool isExpired, byte[] passSalt)
         {
+            // The scrypt key from the password and the private-key salt unlocks pk. The password
+            // salt is only kept for SetPassword and SaveUserKey.
+            var passwordDerivedBytes = Cryptographer.GetPasswordDerivedBytes(password, pkSalt);
+            var pkInternal = Cryptographer.DecryptSymmetric(SymmetricCryptoServiceProvider.Rijndael, pk, passwordDerivedBytes);
+
             _lastLoggedPasswordSalt = passSalt;
             _lastLoggedPrivateKeySalt = pkSalt;
             _lastLoggedPublicKey = publicKey;
             _lastLoggedUser = user;
             _lastLoggedTime = DateTime.UtcNow;
-
-            // The scrypt key from the password and the private-key salt unlocks pk. The password
-            // salt is only kept for SetPassword and SaveUserKey.
-            var passwordDerivedBytes = Cryptographer.GetPasswordDerivedBytes(password, _lastLoggedPrivateKeySalt);
-            var pkInternal = Cryptographer.DecryptSymmetric(SymmetricCryptoServiceProvider.Rijndael, pk, passwordDerivedBytes);
 
             if (CertificateServices.AsymmetricKeyStrategy != null)
             {

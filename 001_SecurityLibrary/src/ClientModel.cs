@@ -10,9 +10,7 @@ namespace Security.Library
         private Features _features;
 
         /// <summary>
-        /// The certificate serial number is set to the row key. Features is built from Product
-        /// while Product is still 0, so it can differ from the lazy Features property used by the
-        /// parameterless path.
+        /// The certificate serial number is set to the row key.
         /// </summary>
         public ClientModel(string partitionKey, string rowKey)
             : base(partitionKey, rowKey)
@@ -60,10 +58,9 @@ namespace Security.Library
             }
         }
         /// <summary>
-        /// Built once from Product on first access and not rebuilt afterwards, so a later change to
-        /// Product is not reflected.
+        /// Built from Product on each access, so a Product set after construction is reflected.
         /// </summary>
-        public Features Features => _features ?? (_features = new Features(Product));
+        public Features Features => _features = new Features(Product);
 
         [DataMember]
         public string Company { get; set; }

@@ -64,13 +64,14 @@ namespace Security.Library
             // private key, or with a CNG key, fails here.
             var csp = (RSACryptoServiceProvider)cert.PrivateKey;
             // This reopens the same named container, mapping Exchange to 1 (AT_KEYEXCHANGE) and
-            // everything else to 2 (AT_SIGNATURE), so the key inside it is used for signing.
+            // everything else to 2 (AT_SIGNATURE), so the key inside it is used for signing. The
+            // container is the certificate's own, so it stays persisted when this provider goes.
             var newCsp = new RSACryptoServiceProvider(new CspParameters
             {
                 KeyContainerName = csp.CspKeyContainerInfo.KeyContainerName,
                 KeyNumber = csp.CspKeyContainerInfo.KeyNumber == System.Security.Cryptography.KeyNumber.Exchange ? 1 : 2
             })
-            { PersistKeyInCsp = false };
+            { PersistKeyInCsp = true };
 
             // The signature is RSA PKCS#1 v1.5 over a SHA-256 hash.
             return newCsp.SignData(content, "SHA256");

@@ -17,16 +17,18 @@ namespace Security.Library
         /// </summary>
         public static byte[] CreateRandonKey()
         {
-            var rng = new RNGCryptoServiceProvider();
-            var data = new byte[8];
-            rng.GetBytes(data);
-            return data;
+            using (var rng = new RNGCryptoServiceProvider())
+            {
+                var data = new byte[8];
+                rng.GetBytes(data);
+                return data;
+            }
         }
         public static int CreateIntergerRandonKey()
         {
-            var rng = new RNGCryptoServiceProvider();
             var data = new byte[4];
-            rng.GetBytes(data);
+            using (var rng = new RNGCryptoServiceProvider())
+                rng.GetBytes(data);
             // Reversing makes the seed big-endian on every platform. Next's upper bound is
             // exclusive, so results fall between 1000000 and 9999998.
             if (BitConverter.IsLittleEndian)
@@ -37,10 +39,12 @@ namespace Security.Library
         }
         public static byte[] CreateSalt()
         {
-            var rng = new RNGCryptoServiceProvider();
-            var data = new byte[32];
-            rng.GetBytes(data);
-            return data;
+            using (var rng = new RNGCryptoServiceProvider())
+            {
+                var data = new byte[32];
+                rng.GetBytes(data);
+                return data;
+            }
         }
 
         public static byte[] GetPasswordDerivedBytesFast(SecureString password, byte[] salt)

@@ -58,8 +58,8 @@ namespace Security.Library
         }
 
         /// <summary>
-        /// Rewinds and reads the whole stream in one Read call. Streams over 2 GB overflow the
-        /// Int32 cast.
+        /// Rewinds and reads the whole stream, however few bytes each Read call returns. Streams
+        /// over 2 GB do not fit the byte array.
         /// </summary>
         public byte[] CryptStream(Stream stream, List<Certificate> destsCert, out byte[] securityHeader, bool useSourceCertificate)
         {
@@ -68,7 +68,12 @@ namespace Security.Library
             {
                 stream.Seek(0, SeekOrigin.Begin);
                 var codeBytes = new Byte[stream.Length];
-                stream.Read(codeBytes, 0, (Int32)stream.Length);
+                int read = 0, count;
+                while (read < codeBytes.Length && (count = stream.Read(codeBytes, read, codeBytes.Length - read)) > 0)
+                    read += count;
+                // A stream that ends before its Length would leave zeros in the message.
+                if (read < codeBytes.Length)
+                    throw new EndOfStreamException();
 
                 messageStruct.MessageFormated = codeBytes;
 

@@ -128,13 +128,12 @@ namespace Security.Library
         }
         public string GetSourceSignature()
         {
-            // Versions other than 1 and 3 read Source from V2, so the initial 0 uses _headerV2
-            // here, while every other method would use V3.
+            // Version 2 keeps no signer next to the signature, so it gives its Source.
             return _headerVersion switch
             {
                 1 => _headerV1.SourceCertificateSerial,
-                3 => _headerV3.SourceSignature,
-                _ => _headerV2.Source,
+                2 => _headerV2.Source,
+                _ => _headerV3.SourceSignature,
             };
         }
         internal byte[] GetExportedSymetricKey(string serial)

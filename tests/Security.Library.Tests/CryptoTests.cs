@@ -21,6 +21,9 @@ namespace Security.Library.Tests
             Assert.Equal("carol1", Util.HardwareIdentification);
             Assert.False(services.IsCertificateLoginRequired("carol1", false));
             Assert.True(services.LoginCertificate("carol1"));
+            // Carol's session is not another user's.
+            Assert.True(services.IsCertificateLoginRequired("bobby1", false));
+            Assert.False(services.LoginCertificate("bobby1"));
 
             // The key comes back re-encrypted under the new password, with the new password hash.
             services.SetPassword("carol1", Session.Secure(Session.Password), Session.Secure("new password 8"), out var newPk, out var newHash);
@@ -35,7 +38,11 @@ namespace Security.Library.Tests
         [Fact]
         public void WrongPasswordFailsLogin()
         {
-            Assert.Throws<CryptographicException>(() => Session.Alice.Login("wrong password"));
+            Session.LoginAs(Session.Alice);
+            Assert.Throws<CryptographicException>(() => Session.Bob.Login("wrong password"));
+            // The failed login leaves Alice's session as it was.
+            Assert.Equal("alice1", Util.HardwareIdentification);
+            Assert.Equal(CryptographyUtility.GetBytes(Session.Alice.PrivateXml), Session.Services.GetPrivateKey());
         }
 
         [Fact]

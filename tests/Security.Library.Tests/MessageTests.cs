@@ -10,12 +10,20 @@ namespace Security.Library.Tests
     {
         private static readonly byte[] Body = Encoding.UTF8.GetBytes("message body");
 
+        /// <summary>Hands out at most 4 bytes a Read, as a file or network stream may.</summary>
+        private sealed class TrickleStream : MemoryStream
+        {
+            public TrickleStream(byte[] buffer) : base(buffer) { }
+
+            public override int Read(byte[] buffer, int offset, int count) => base.Read(buffer, offset, Math.Min(count, 4));
+        }
+
         [Fact]
         public void L3_MessageSignEncryptExportImportDecryptVerify()
         {
             Session.LoginAs(Session.Alice);
             var alice = Session.Alice.Certificate;
-            var cipher = new DocumentFactory(alice).CryptStream(new MemoryStream(Body), alice, out var header, false);
+            var cipher = new DocumentFactory(alice).CryptStream(new TrickleStream(Body), alice, out var header, false);
 
             using (var received = new MessageReceived(Util.CryptoParameters))
             {

@@ -35,6 +35,7 @@ namespace Security.Library.Tests
             Assert.Equal(0.25f, client.FormatedQuotaUsage);
             Assert.True(client.Features.HasDocument);
             Assert.False(client.Features.HasMessage);
+            Assert.False(new ClientModel("partition", "serial") { Product = (int)ProductEnum.Document }.Features.HasMessage);
             Assert.Equal(ContactStatusEnum.Offline, client.Status);
             client.OnlineStatus = "online";
             Assert.Equal(ContactStatusEnum.Online, client.Status);
