@@ -126,7 +126,7 @@ namespace Core
             // The local part starts with a letter or digit and is at most 120 characters. The
             // domain has 1 to 7 dot-terminated labels plus a final label, each 1 to 63 characters,
             // starting with a letter and not ending in a hyphen.
-            var regex = @"^[A-Za-z0-9][A-Za-z0-9._%-+]{0,119}@([A-Za-z]([A-Za-z0-9\-]{0,61}[A-Za-z0-9])?\.){1,7}[A-Za-z]([A-Za-z0-9\-]{0,61}[A-Za-z0-9])?$";
+            var regex = @"^[A-Za-z0-9][A-Za-z0-9._%+-]{0,119}@([A-Za-z]([A-Za-z0-9\-]{0,61}[A-Za-z0-9])?\.){1,7}[A-Za-z]([A-Za-z0-9\-]{0,61}[A-Za-z0-9])?$";
 
             if (string.IsNullOrWhiteSpace(email) || !System.Text.RegularExpressions.Regex.IsMatch(email, regex, System.Text.RegularExpressions.RegexOptions.Compiled))
             {

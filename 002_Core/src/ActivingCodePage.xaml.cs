@@ -9,6 +9,7 @@ namespace Core
     public partial class ActivingCodePage : ContentPage
     {
         private bool _continueProgress;
+        private int _progressRun;
 
         public ActivingCodePage()
         {
@@ -35,8 +36,9 @@ namespace Core
             Device.BeginInvokeOnMainThread(async () =>
             {
                 // The flag is read only between cycles, so after leaving the page the current
-                // sweep may finish before the loop stops.
-                while (_continueProgress)
+                // sweep may finish before the loop stops; a loop started since then takes over.
+                var run = ++_progressRun;
+                while (_continueProgress && run == _progressRun)
                 {
                     progressDownloadOut.IsVisible = false;
                     progressDownloadIn.IsVisible = true;

@@ -185,7 +185,10 @@ new BindableProperty.BindingPropertyChangedDelegate((bindable, oldValue, newValu
                         // A null context leaves only the empty initials frame showing; any other
                         // unknown type throws.
                         if (BindingContext == null)
+                        {
+                            SetInitials(null);
                             return;
+                        }
                         throw new Exception($"The BindingContext type {BindingContext.GetType().Name} is not in switch case");
                     }               
             }

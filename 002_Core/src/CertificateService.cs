@@ -57,16 +57,17 @@ namespace Core
 
                 foreach (var r in needsLoad)
                 {
-                    // Finds the original slot; with a duplicate serial only its first position is
-                    // filled.
+                    // Finds the original slot, then blanks it, so a duplicate serial finds its
+                    // next position.
                     var index = Array.IndexOf(certificatesSerialNumber, r);
-                    // Throws if the service did not return a requested certificate, since model is
-                    // then null.
+                    certificatesSerialNumber[index] = string.Empty;
+                    // A certificate the service did not return leaves its slot null.
                     var model = StoreService.Instance.GetCollection<CertificateModel>().FindById(r);
 
-                    certificates[index] = new Certificate(model.UserIdentification,
-                                                       model.Certificate,
-                                                       Util.CryptoParameters);
+                    if (model != null)
+                        certificates[index] = new Certificate(model.UserIdentification,
+                                                           model.Certificate,
+                                                           Util.CryptoParameters);
                 }
             }
 

@@ -108,7 +108,7 @@ namespace Core
             // match.
             if (NewPassword != NewPasswordConfirm)
             {
-                await _dialogService.DisplayAsync(Resource.ConfirmationPasswordDoNotMatch, Resource.Yes);
+                await _dialogService.DisplayAsync(Resource.ConfirmationPasswordDoNotMatch, Resource.Ok);
                 return;
             }
 

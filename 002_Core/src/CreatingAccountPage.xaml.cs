@@ -13,15 +13,23 @@ namespace Core
         {
             InitializeComponent();
 
+            _continueAnimation = true;
             StartProgressAnimation();
+        }
+
+        // The page is left only for good (back, or a new stack), so the loop ends here.
+        protected override void OnDisappearing()
+        {
+            _continueAnimation = false;
+            base.OnDisappearing();
         }
 
         private void StartProgressAnimation()
         {
             Device.BeginInvokeOnMainThread(async () =>
             {
-                // Runs until the app ends; nothing here stops it when the page closes.
-                while(true)
+                // Runs until the page closes.
+                while(_continueAnimation)
                 {
                     progressOut.IsVisible = false;
                     progressIn.IsVisible = true; 

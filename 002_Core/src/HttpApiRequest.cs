@@ -152,17 +152,12 @@ namespace Core
             // trailing-slash convention.
             using (var request = new HttpRequestMessage(httpMethod, AppConfiguration.ApiUrl + requestUri))
             {
-                // set the default headers
-                if (headers == null)
-                {
-                    headers = new Dictionary<string, string>();
-                }
+                // set the default headers on a copy, so the caller's dictionary can be reused and
+                // may already hold Accept or Culture
+                headers = headers == null ? new Dictionary<string, string>() : new Dictionary<string, string>(headers);
 
-                // This adds into the caller's dictionary, so a dictionary that already holds
-                // Accept or Culture, or one reused across calls, makes Add throw
-                // ArgumentException.
-                headers.Add("Accept", "application/json");
-                headers.Add("Culture", Thread.CurrentThread.CurrentUICulture.Name);
+                headers["Accept"] = "application/json";
+                headers["Culture"] = Thread.CurrentThread.CurrentUICulture.Name;
 
                 // add headers to request
                 foreach (var header in headers)

@@ -196,20 +196,16 @@ namespace Core
 
             if (tempPushKitToken != pushKitToken) // notificação recebida e tpkt salvo é diferente da salvada atual, atualizar push kit
             {
-                pushKitToken = tempPushKitToken;
-                editDevice.PushKitToken = pushKitToken;
-
-                // "pkt" is saved before the PATCH, so a failed request does not resend the token
-                // next time.
-                Preferences.Set("pkt", pushKitToken);
+                editDevice.PushKitToken = tempPushKitToken;
             }
 
             var result = await _httpApiRequest.PatchAsync($"/api/devices/{_deviceService.DeviceID}", editDevice, await _authorizationService.GetAuthorizationHeaderAsync()).Handle();
 
-            // After the reassignment above, both tokens are equal here, so this branch never runs.
+            // "pkt" is saved only once the PATCH succeeded, so a failed request sends the token
+            // again next time.
             if (result.Success && tempPushKitToken != pushKitToken)
             {
-                Preferences.Set("pkt", pushKitToken);
+                Preferences.Set("pkt", tempPushKitToken);
             }
         }
 

@@ -8,8 +8,7 @@ namespace Core
     public partial class NeedHelpPage : BackToHomePage
     {
         /// <summary>
-        /// Holds the bar colour read on the last OnAppearing under a MasterDetailPage; it stays
-        /// default until then.
+        /// Holds the bar colour read on the last OnAppearing; it stays default until then.
         /// </summary>
         private Color _backGroundDefault;
         public NeedHelpPage()
@@ -33,6 +32,7 @@ namespace Core
             }
             else
             {
+                _backGroundDefault = ((NavigationPage)Application.Current.MainPage).BarBackgroundColor;
                 ((NavigationPage)Application.Current.MainPage).BarBackgroundColor = (Color)Application.Current.Resources["colorBackgroundPage"];
             }
 
@@ -40,11 +40,14 @@ namespace Core
 
         protected override void OnDisappearing()
         {
-            // The colour is restored only in the MasterDetailPage layout, matching where it was
-            // saved.
+            // The colour is restored in the layout it was saved in.
             if (Application.Current.MainPage is MasterDetailPage)
             {
                 ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).BarBackgroundColor = _backGroundDefault;
+            }
+            else
+            {
+                ((NavigationPage)Application.Current.MainPage).BarBackgroundColor = _backGroundDefault;
             }
 
             base.OnDisappearing();

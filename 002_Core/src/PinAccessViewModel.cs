@@ -155,7 +155,7 @@ namespace Core
             await Task.Delay(delay);
 
             // Every path that returns without navigating resets _executing; after a successful
-            // navigation it stays set.
+            // navigation it stays set, but for Create, whose page can be gone back to.
             if (PinText.Length != PinLength)
             {
                 _executing = false;
@@ -168,6 +168,7 @@ namespace Core
                     // The created PIN is handed to a new instance of this view model, which
                     // switches to Confirm mode.
                     await _navigationService.NavigateToAsync<PinAccessViewModel>(PinText);
+                    _executing = false;
                     break;
                 case Core.PinAccessType.Confirm:
                     if (PinText != _pinToConfirm)
@@ -225,8 +226,10 @@ namespace Core
 
         public override Task NavigationBackAsync(object parameter)
         {
-            // Both error and entry are cleared when navigating back to this page.
-            return Task.Run(() => PinError = PinText = string.Empty);
+            // Both error and entry are cleared when navigating back to this page, on the calling
+            // (main) thread, since the page redraws its dots on these changes.
+            PinError = PinText = string.Empty;
+            return Task.CompletedTask;
         }
 
         private async Task RegisterFingerprintAuthAsync()

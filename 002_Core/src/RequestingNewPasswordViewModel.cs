@@ -31,8 +31,9 @@ namespace Core
 
                 if (!success)
                 {
-                    // The message is awaited before navigating back so it is shown over this page.
-                    // This path returns without reaching the IsBusy reset below.
+                    // Clearing the busy flag ends the animation loop here too. The message is
+                    // awaited before navigating back so it is shown over this page.
+                    IsBusy = false;
                     await _dialogService.DisplayAsync(message, Resource.Ok);
                     await _navigationService.NavigateBackAsync(true);
                     return;

@@ -13,6 +13,7 @@ namespace Core
 
         SelectBackupFileViewModel ViewModel => BindingContext as SelectBackupFileViewModel;
         bool _continueProgress;
+        int _progressRun;
 
         /// <summary>
         /// Handlers are attached here and detached in OnDisappearing, so repeated appearances never
@@ -64,13 +65,14 @@ namespace Core
         /// <summary>
         /// Both rings start hidden in XAML; this loop shows one at a time. Each pass is about 3000
         /// ms, two 1500 ms fills. Clearing _continueProgress only ends the loop after the running
-        /// pass finishes.
+        /// pass finishes; a loop started since then takes over.
         /// </summary>
         void StartProgressAnimation()
         {
             Device.BeginInvokeOnMainThread(async () =>
             {
-                while (_continueProgress)
+                var run = ++_progressRun;
+                while (_continueProgress && run == _progressRun)
                 {
 
                     progressDownloadOut.IsVisible = false;

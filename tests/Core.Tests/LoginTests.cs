@@ -83,6 +83,12 @@ namespace Core.Tests
                 app.WaitForText(Resource.ConfirmPin);
                 Steps.EnterPin(app, "654321");
                 app.WaitForText(Resource.DiferentPin);
+
+                // Back to the first PIN: it takes six digits again.
+                app.Send("back");
+                Assert.DoesNotContain(Resource.ConfirmPin, app.WaitForText(Resource.CreateAccessPin));
+                Steps.EnterPin(app, "123456");
+                app.WaitForText(Resource.ConfirmPin);
             }
         }
 

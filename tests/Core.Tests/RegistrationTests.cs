@@ -75,10 +75,11 @@ namespace Core.Tests
                 Next(app, Resource.InvalidEmail);
                 app.Type("2", taken.Email);
                 Next(app, Resource.EmailAlreadyRegistered);
-                app.Type("2", person.Email);
+                // A hyphen in the local part is a valid address.
+                app.Type("2", "first-" + person.Email);
                 app.Type("3", "x" + person.Email);
                 Next(app, Resource.ConfirmationEmailDoNotMatch);
-                app.Type("3", person.Email);
+                app.Type("3", "first-" + person.Email);
                 Next(app, Resource.CountryRequired);
                 app.Answer("United Kingdom");
                 app.Tap("countryList");
