@@ -83,6 +83,7 @@ namespace Core.Tests
                 Next(app, Resource.CountryRequired);
                 app.Answer("United Kingdom");
                 app.Tap("countryList");
+                app.WaitForText("Country: United Kingdom");
                 app.Type("5", "123");
                 Next(app, Resource.InvalidPhoneNumber);
                 app.Type("5", person.Phone);
@@ -106,6 +107,7 @@ namespace Core.Tests
                 app.Type("3", person.Email);
                 app.Answer("United Kingdom");
                 app.Tap("countryList");
+                app.WaitForText("Country: United Kingdom");
                 app.Type("5", person.Phone);
                 app.Tap(Resource.Next1of3);
                 app.WaitFor("StepTwoPage");

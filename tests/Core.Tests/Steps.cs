@@ -27,6 +27,8 @@ namespace Core.Tests
             app.Type("3", email);
             app.Answer("United Kingdom");
             app.Tap("countryList");
+            // The picker fetches the list from the server first: the person sees the country chosen.
+            app.WaitForText("Country: United Kingdom");
             app.Type("5", phone);
             app.Tap("Next (1 of 3)");
             app.WaitFor("StepTwoPage");
