@@ -7,8 +7,6 @@ namespace Security.Library
     [DataContract(Namespace = "http://schemas.securechat.example/communication")]
     public class ClientModel : BaseModel
     {
-        private Features _features;
-
         /// <summary>
         /// The certificate serial number is set to the row key.
         /// </summary>
@@ -16,7 +14,6 @@ namespace Security.Library
             : base(partitionKey, rowKey)
         {
             CertificateSerialNumber = rowKey;
-            _features = new Features(Product);
         }
 
         public ClientModel()
@@ -60,7 +57,7 @@ namespace Security.Library
         /// <summary>
         /// Built from Product on each access, so a Product set after construction is reflected.
         /// </summary>
-        public Features Features => _features = new Features(Product);
+        public Features Features => new Features(Product);
 
         [DataMember]
         public string Company { get; set; }
