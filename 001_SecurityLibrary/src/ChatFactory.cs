@@ -142,7 +142,6 @@ namespace Security.Library
                 xmlOut.WriteEndDocument();
             }
 
-            int tamanho = Encoding.Default.GetByteCount(output.ToString());
             return output.ToString();
         }
 

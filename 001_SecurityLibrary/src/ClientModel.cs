@@ -31,7 +31,7 @@ namespace Security.Library
                 if (Quota <= 0)
                     return 0f;
 
-                return (float)UsageQuota / (float)Quota;
+                return (float)UsageQuota / Quota;
             }
         }
 

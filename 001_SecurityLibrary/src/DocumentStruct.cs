@@ -26,8 +26,7 @@ namespace Security.Library
             if (SecurityHeader == null || SecurityHeader.Length == 0)
                 throw new ApplicationException("Error_MessageMustBeLoadedFirst");
 
-            Certificate signerCertificate = null;
-            _messageFormatted = GetFormattedtMessage(sourceCertificate, receiverCertificate, signerCertificate);
+            _messageFormatted = GetFormattedtMessage(sourceCertificate, receiverCertificate);
         }
 
         public void DecryptHeader()

@@ -79,15 +79,14 @@ namespace Security.Library
 
                 // Setando os campos: Header Version e Sender
                 messageStruct.SecurityHeader.HeaderVersion = 3;
-                var sourceCertificate = _sourceCertificate;
-                messageStruct.SourceEntity = sourceCertificate;
+                messageStruct.SourceEntity = _sourceCertificate;
 
                 // Adicionando os destinatários
                 foreach (var dest in destsCert)
                 {
                     // With useSourceCertificate set, the key is exported to the sender once per
                     // recipient entry instead of to the recipients.
-                    var sentCert = useSourceCertificate ? sourceCertificate : dest;
+                    var sentCert = useSourceCertificate ? _sourceCertificate : dest;
                     messageStruct.AddDestination(sentCert);
                 }
 
@@ -123,8 +122,7 @@ namespace Security.Library
             {
                 // Setando os campos: Header Version e Sender
                 header.SecurityHeader.HeaderVersion = 3;
-                var sourceCertificate = _sourceCertificate;
-                header.SourceEntity = sourceCertificate;
+                header.SourceEntity = _sourceCertificate;
 
                 // Adicionando os destinatários
                 foreach (var dest in destsCert)

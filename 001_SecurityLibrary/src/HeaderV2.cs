@@ -142,8 +142,6 @@ namespace Security.Library
                         headerSerialized = m.ToArray();
                     }
 
-                    f = null;
-                    
                     byte[] output = new byte[headerSerialized.Length + 3];
 
                     Buffer.BlockCopy(headerSerialized, 0, output, 3, headerSerialized.Length);
@@ -152,9 +150,6 @@ namespace Security.Library
                     output[1] = 0x00;
                     //load header version
                     output[2] = _version;
-
-                    headerSerialized = null;
-                    value = null;
 
                     return output;
                 
@@ -174,8 +169,6 @@ namespace Security.Library
                     securityHeader = (string)f.Deserialize(m);
                 }
 
-                f = null;
-
                 //XML INPUT
                 XDocument doc = XDocument.Parse(securityHeader);
 
@@ -193,9 +186,6 @@ namespace Security.Library
                 }
 
                 _signature = Convert.FromBase64String(doc.Elements("SecurityHeader").Single().Elements("Signature").Single().Value);
-
-                doc = null;
-                securityHeader = null;
             }
         }
 

@@ -46,10 +46,8 @@ namespace Security.Library
                 receiverStruct.SecurityHeaderContents = SecurityHeader;
                 receiverStruct.MessageEncrypted = Content;
 
-                receiverStruct.SecurityHeader.GetSourceSignature();
                 receiverStruct.SourceEntity = sourceCertificate;
-                var sourceSignature = sourceCertificate;
-                receiverStruct.SourceSignature = sourceSignature;
+                receiverStruct.SourceSignature = sourceCertificate;
                 receiverStruct.AddDestination(receiverCertificate);
 
                 // Both identity checks run before the key import and decryption, so a mismatched

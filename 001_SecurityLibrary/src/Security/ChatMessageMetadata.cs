@@ -33,7 +33,7 @@ namespace Security
         /// </summary>
         public object Clone()
         {
-            return (ChatMessageMetadata)MemberwiseClone();
+            return MemberwiseClone();
         }
     }
 }
