@@ -50,12 +50,12 @@ namespace Security.Library
         private string CreatePrivateAndPublicKey(CryptoParameters cryptoParameters, out byte[] publicKey)
         {
             // 	Do not persist the key in CSP and for extra-security make it an ephemeral key (CspProviderFlags.CreateEphemeralKey)
-            var spe = new CspParameters((int)cryptoParameters.ProviderType, CSPProvider.Enhanced.GetDescription())
+            var cspParameters = new CspParameters((int)cryptoParameters.ProviderType, CSPProvider.Enhanced.GetDescription())
             { Flags = CspProviderFlags.CreateEphemeralKey | CspProviderFlags.UseDefaultKeyContainer };
 
             // The key is ephemeral and not persisted, so it exists only in the XML strings
             // returned here.
-            using (var eRSACryptoServiceProvider = new RSACryptoServiceProvider(cryptoParameters.KeySize, spe))
+            using (var eRSACryptoServiceProvider = new RSACryptoServiceProvider(cryptoParameters.KeySize, cspParameters))
             {
                 eRSACryptoServiceProvider.PersistKeyInCsp = false;
                 publicKey = CryptographyUtility.GetBytes(RSACryptoServiceProviderExtensions.ToXmlString(eRSACryptoServiceProvider, false));

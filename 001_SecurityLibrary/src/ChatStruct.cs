@@ -105,7 +105,7 @@ namespace Security.Library
             if (Content == null) throw new ApplicationException("Use o método ParseMessage() primeiro.");
             try
             {
-                var content = GetFormattedtMessage(sourceCertificate, receiverCertificate);
+                var content = GetFormattedMessage(sourceCertificate, receiverCertificate);
                 BinaryFormatter formatter = new BinaryFormatter();
                 // BindToType always throws, so deserialization fails for any payload that asks the
                 // binder for a type.
@@ -129,7 +129,7 @@ namespace Security.Library
         {
             if (Content == null) throw new ApplicationException("Use o método ParseMessage() primeiro.");
 
-            var content = GetFormattedtMessage(sourceCertificate, receiverCertificate);
+            var content = GetFormattedMessage(sourceCertificate, receiverCertificate);
             using (MemoryStream ms = new MemoryStream())
             {
                 ms.Write(content, 0, content.Length);

@@ -26,7 +26,7 @@ namespace Security.Library
             if (SecurityHeader == null || SecurityHeader.Length == 0)
                 throw new ApplicationException("Error_MessageMustBeLoadedFirst");
 
-            _messageFormatted = GetFormattedtMessage(sourceCertificate, receiverCertificate);
+            _messageFormatted = GetFormattedMessage(sourceCertificate, receiverCertificate);
         }
 
         public void DecryptHeader()

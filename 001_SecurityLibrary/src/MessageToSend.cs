@@ -173,15 +173,13 @@ namespace Security.Library
             {
                 foreach (Certificate destinationCertificate in Destinations)
                 {
-                    byte[] clientPublicKeycrypted = null;
-
                     RSAPKCS1KeyExchangeFormatter RSAFormatter = new RSAPKCS1KeyExchangeFormatter(destinationCertificate.PublicKey);
 
-                    clientPublicKeycrypted = RSAFormatter.CreateKeyExchange(SymmetricKey.Key);
+                    byte[] exportedKey = RSAFormatter.CreateKeyExchange(SymmetricKey.Key);
 
-                    if (clientPublicKeycrypted.Length == 128 || clientPublicKeycrypted.Length == 256)
+                    if (exportedKey.Length == 128 || exportedKey.Length == 256)
                     {
-                        SecurityHeader.AddExportedSymetricKey(destinationCertificate.Identifier, clientPublicKeycrypted);
+                        SecurityHeader.AddExportedSymetricKey(destinationCertificate.Identifier, exportedKey);
                     }
                     else
                     {

@@ -33,7 +33,7 @@ namespace Security.Library
 
         #region Protected and Private Methods (2) 
 
-        protected byte[] GetFormattedtMessage(Certificate sourceCertificate, Certificate receiverCertificate = null, Certificate signerCertificate = null)
+        protected byte[] GetFormattedMessage(Certificate sourceCertificate, Certificate receiverCertificate = null, Certificate signerCertificate = null)
         {
             // When no receiver is given, the sender's certificate is used as the receiver, which
             // covers reading one's own sent messages.
