@@ -60,9 +60,9 @@ namespace Security.Library
         {
 
             if (IsSharedContact)
-                return EncryptChatMessage("contact/quamefen", stringToEncrypt, destsCert, groupID, null);
+                return EncryptChatMessage(MessageContentType.ContactQuamefen, stringToEncrypt, destsCert, groupID, null);
 
-            return EncryptChatMessage("text/plain", stringToEncrypt, destsCert, groupID);
+            return EncryptChatMessage(MessageContentType.Text, stringToEncrypt, destsCert, groupID);
         }
 
         /// <summary>

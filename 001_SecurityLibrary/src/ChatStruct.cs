@@ -44,7 +44,7 @@ namespace Security.Library
             // An XElement's Value concatenates all of its text, which here is only the base64
             // ciphertext.
             Content = Convert.FromBase64String(content.Value);
-            ContentType = chatMessage.Element("ContentType") != null ? chatMessage.Element("ContentType").Value : "text/plain";
+            ContentType = chatMessage.Element("ContentType") != null ? chatMessage.Element("ContentType").Value : MessageContentType.Text;
         }
 
 
@@ -74,7 +74,7 @@ namespace Security.Library
             XElement content = chatMessage.Element("Content");
             MediaId = content.Attribute("MediaId") != null ?  content.Attribute("MediaId").Value : string.Empty;
             Content = Convert.FromBase64String(content.Value);
-            ContentType = chatMessage.Element("ContentType") != null ? Cryptographer.DecryptSymmetric(SymmetricCryptoServiceProvider.Rijndael, chatMessage.Element("ContentType").Value) : "text/plain";
+            ContentType = chatMessage.Element("ContentType") != null ? Cryptographer.DecryptSymmetric(SymmetricCryptoServiceProvider.Rijndael, chatMessage.Element("ContentType").Value) : MessageContentType.Text;
         }
 
 
@@ -92,7 +92,7 @@ namespace Security.Library
             XElement content = chatMessage.Element("Content");
             MediaId = content.Attribute("MediaId") != null ? content.Attribute("MediaId").Value : string.Empty;
             Content = Convert.FromBase64String(content.Value);
-            ContentType = chatMessage.Element("ContentType") != null ? chatMessage.Element("ContentType").Value : "text/plain";
+            ContentType = chatMessage.Element("ContentType") != null ? chatMessage.Element("ContentType").Value : MessageContentType.Text;
         }
 
         /// <summary>
