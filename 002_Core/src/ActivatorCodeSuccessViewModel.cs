@@ -19,7 +19,7 @@ namespace Core
             // Only a licence moves on; BeginRegister needs it for the registration steps.
             if (navigationData is LicenceWrapper licence)
             {
-                await Task.Delay((int)TimeSpan.FromSeconds(3).TotalMilliseconds);
+                await Task.Delay(TimeSpan.FromSeconds(3));
                 await _navigationService.NavigateAndClearLastAsync<BeginRegisterViewModel>(licence);
             }
         }

@@ -177,13 +177,12 @@ namespace Core
         {
             CertificateServices.Instance.AssertLogin(userId, privateKey, privateSalt, publicKey, password.Copy(), false, passwordSalt);
 
-            using (var certificates = new MessageReceived(Util.CryptoParameters))
+            using (var messageReceived = new MessageReceived(Util.CryptoParameters))
             {
-                challenge = certificates.DecryptAsymmetricSimple(challenge);
+                challenge = messageReceived.DecryptAsymmetricSimple(challenge);
             }
 
-            var challengeResponse = Uri.EscapeDataString(Convert.ToBase64String(challenge));
-            return challengeResponse;
+            return Uri.EscapeDataString(Convert.ToBase64String(challenge));
         }
 
         private Dictionary<string, string> GetAuthorizationHeader(byte[] encryptKey)

@@ -144,8 +144,7 @@ new BindableProperty.BindingPropertyChangedDelegate((bindable, oldValue, newValu
         /// </summary>
         private char GetFirstChar(string value)
         {
-            var w = value;
-            foreach (var c in w)
+            foreach (var c in value)
             {
                 if (char.IsLetterOrDigit(c))
                 {

@@ -10,8 +10,8 @@ namespace Core
         public string GetConvertSize(long quota)
         {
             string[] sizes = new string[] { " B", " KB", " MB", " GB", " TB", " PB" };
-            double tempCount = Convert.ToDouble(quota);
-            double base1024 = 1024f;
+            double tempCount = quota;
+            double base1024 = 1024;
             int i = 0;
 
             while (tempCount >= base1024)
@@ -21,7 +21,7 @@ namespace Core
             }
 
             // Past PB the index runs off the array.
-            return Math.Round((tempCount)) + sizes[i];
+            return Math.Round(tempCount) + sizes[i];
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Core
         {
 			// The async lambda makes this an async void delegate, so exceptions from closing are
 			// not returned to the command's caller.
-			CancelCommand = new Xamarin.Forms.Command(async () => await ExecuteCancelCommandAsync());
+			CancelCommand = new Command(async () => await ExecuteCancelCommandAsync());
         }
 		private async Task ExecuteCancelCommandAsync()
 		{

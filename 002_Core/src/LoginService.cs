@@ -284,9 +284,7 @@ namespace Core
         {
             CertificateServices.Instance.AssertLogin(userId, privateKey, privateSalt, publicKey, password.Copy(), false, passwordSalt);
 
-            var cryptoParams = Util.CryptoParameters;
-
-            using (var messageReceived = new MessageReceived(cryptoParams))
+            using (var messageReceived = new MessageReceived(Util.CryptoParameters))
             {
                 challenge = messageReceived.DecryptAsymmetricSimple(challenge);
             }

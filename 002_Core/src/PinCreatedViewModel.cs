@@ -16,7 +16,7 @@ namespace Core
             // (4000 ms) before clearing the stack to the main page.
             await AppConfiguration.Initialize();
             Preferences.Set("lck", true);
-            await Task.Delay((int) TimeSpan.FromSeconds(4).TotalMilliseconds);
+            await Task.Delay(TimeSpan.FromSeconds(4));
             await _navigationService.NavigateAndClearBackStackAsync<MainViewModel>(null);
         }
 

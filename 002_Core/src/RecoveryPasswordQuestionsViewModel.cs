@@ -1,3 +1,7 @@
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Xamarin.Forms;
+
 namespace Core
 {
     /// <summary>
@@ -12,7 +16,7 @@ namespace Core
 
         private readonly IDialogService _dialogService;
 
-        public System.Windows.Input.ICommand ContinueCommand { get; }
+        public ICommand ContinueCommand { get; }
         public string QuestionOne
         {
             get
@@ -67,11 +71,11 @@ namespace Core
         {
             // The command runs the check asynchronously and does not disable itself, so repeated
             // taps can start overlapping runs.
-            ContinueCommand = new Xamarin.Forms.Command(async () => await ExecuteContinueCommandAsync());
+            ContinueCommand = new Command(async () => await ExecuteContinueCommandAsync());
             _dialogService = dialogService;
         }
 
-        public override System.Threading.Tasks.Task InitializeAsync(object navigationData)
+        public override Task InitializeAsync(object navigationData)
         {
             // Any other navigation data, including null, leaves both questions unset, while the
             // base initialization still runs.
@@ -84,7 +88,7 @@ namespace Core
             return base.InitializeAsync(navigationData);
         }
 
-        async System.Threading.Tasks.Task ExecuteContinueCommandAsync()
+        async Task ExecuteContinueCommandAsync()
         {
             // Answers are checked in order and only the first missing one is reported, so with
             // both blank the user sees only the message for the first answer. Null, empty or

@@ -81,7 +81,7 @@ namespace Core
 
             var parts = response.Data.Split(new[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
             var wrapper = new UserQuestionsWrapper(questionOne: parts[0], questionTwo: parts[1]);
-            return (wrapper, true, (string)null);
+            return (wrapper, true, null);
         }
 
         /// <inheritdoc />

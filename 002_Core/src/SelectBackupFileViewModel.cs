@@ -116,7 +116,7 @@ namespace Core
                 // Any failure while picking or reading is shown as an unsupported file, using the
                 // exception text as the message.
                 await _dialogService
-                    .DisplayAsync(Resource.UnsupportedFile, ex.Message.ToString(), Resource.Ok);
+                    .DisplayAsync(Resource.UnsupportedFile, ex.Message, Resource.Ok);
             }
         }
 

@@ -83,12 +83,12 @@ namespace Core
                 return;
             }
 
-            // Item1 tells whether the password passed the strength rules, and Item2 holds the
+            // isValid tells whether the password passed the strength rules, and msg holds the
             // message to show when it did not.
             var validateResult = _activatorService.ValidatePassword(Password);
-            if(!validateResult.Item1)
+            if(!validateResult.isValid)
             {
-                ErrorPassword = validateResult.Item2;
+                ErrorPassword = validateResult.msg;
                 return;
             }
 

@@ -1,4 +1,3 @@
-using Core;
 using Plugin.Fingerprint;
 using System.Threading.Tasks;
 using System.Windows.Input;

@@ -53,11 +53,11 @@ namespace Core
                 return;
             }
 
-            // Item1 is treated as the pass flag and Item2 as the message shown when it fails.
+            // isValid is the pass flag and msg the message shown when it fails.
             var validatePassword = _activatorService.ValidatePassword(Password);
-            if (!validatePassword.Item1)
+            if (!validatePassword.isValid)
             {
-                ErrorPassword = validatePassword.Item2;
+                ErrorPassword = validatePassword.msg;
                 return;
             }
 
