@@ -58,7 +58,7 @@ namespace Core
 
                     // PinText longer than the six dots would index past stackPins.Children, so
                     // such a value leaves the dots unchanged instead of throwing.
-                    if (ViewModel.PinText.Length > 6)
+                    if (ViewModel.PinText.Length > PinAccessViewModel.PinLength)
                         return;
 
                     for (int i = 0; i < ViewModel.PinText.Length; i++)
