@@ -143,15 +143,15 @@ namespace Core
             // it already in place.
             await IoCContainer.Instance.Resolve<IAuthorizationService>().RestoreUserCertificateAsync().ConfigureAwait(false);
 
-            var navigationSevice = IoCContainer.Instance.Resolve<INavigationService>();
+            var navigationService = IoCContainer.Instance.Resolve<INavigationService>();
 
             // A missing "lck" preference reads as false and opens the login screen. Only a stored
             // true opens the PIN screen in Enter mode. Clearing the back stack stops Back from
             // going past this first screen.
             if (Preferences.Get("lck", false))
-                await navigationSevice.NavigateAndClearBackStackAsync<PinAccessViewModel>(PinAccessType.Enter);
+                await navigationService.NavigateAndClearBackStackAsync<PinAccessViewModel>(PinAccessType.Enter);
             else
-                await navigationSevice.NavigateAndClearBackStackAsync<LoginViewModel>();
+                await navigationService.NavigateAndClearBackStackAsync<LoginViewModel>();
 
         }
 

@@ -26,8 +26,8 @@ namespace Core
 
             // Any other argument type leaves Licence unchanged, so it stays null on first load and
             // null is then passed on.
-            if (navigationData is LicenceWrapper settings)
-                Licence = settings;
+            if (navigationData is LicenceWrapper licence)
+                Licence = licence;
         }
 
         private async Task ExecuteBeginRegisterCommand()

@@ -4,6 +4,6 @@ namespace Core
 {
     public interface IPasswordChangeService
     {
-        Task<(bool success, string msg)> ChangePasswordAsync(string currentPassword, string newPassord);
+        Task<(bool success, string msg)> ChangePasswordAsync(string currentPassword, string newPassword);
     }
 }

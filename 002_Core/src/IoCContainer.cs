@@ -35,7 +35,7 @@ namespace Core
         /// <summary>
         /// The logger is resolved on first use, so the container must be built by then.
         /// </summary>
-        private Lazy<ILogger<IoCContainer>> _looger = new Lazy<ILogger<IoCContainer>>(() => Instance.Resolve<ILoggerFactory>().CreateLogger<IoCContainer>());
+        private Lazy<ILogger<IoCContainer>> _logger = new Lazy<ILogger<IoCContainer>>(() => Instance.Resolve<ILoggerFactory>().CreateLogger<IoCContainer>());
 
         private IoCContainer()
         {

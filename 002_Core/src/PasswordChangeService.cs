@@ -21,7 +21,7 @@ namespace Core
         /// Runs on a thread-pool thread. The current password is checked against the copy held in
         /// secure storage before anything is sent.
         /// </summary>
-        public Task<(bool success, string msg)> ChangePasswordAsync(string currentPassword, string newPassord)
+        public Task<(bool success, string msg)> ChangePasswordAsync(string currentPassword, string newPassword)
         {
             return Task.Run(async () =>
             {
@@ -34,26 +34,26 @@ namespace Core
                     return (false, Resource.CurrentPasswordDoNotMatch);
                 }
 
-                var oldPasswordBytes = currentPassword.ToSecureString();
-                var newPasswordBytes = newPassord.ToSecureString();
+                var secureCurrentPassword = currentPassword.ToSecureString();
+                var secureNewPassword = newPassword.ToSecureString();
 
                 byte[] privateKeyBytes = null;
-                byte[] encryptedPasswordBytes = null;
+                byte[] newPasswordHash = null;
 
-                // SetPassword fills privateKeyBytes and encryptedPasswordBytes through out. Its
-                // return value travels separately, base64 and URL-encoded, in the query string.
-                var passwordBytes = CertificateServices.Instance.SetPassword(Util.HardwareIdentification, oldPasswordBytes, newPasswordBytes, out privateKeyBytes, out encryptedPasswordBytes);
+                // SetPassword fills privateKeyBytes and newPasswordHash through out. Its return
+                // value travels separately, base64 and URL-encoded, in the query string.
+                var currentPasswordHash = CertificateServices.Instance.SetPassword(Util.HardwareIdentification, secureCurrentPassword, secureNewPassword, out privateKeyBytes, out newPasswordHash);
 
                 var request = new ChangeUserPasswordRequest
                 {
-                    Password = encryptedPasswordBytes,
+                    Password = newPasswordHash,
                     PrivateKey = privateKeyBytes
                 };
 
-                var hashObj = await _authorizationService.GetAuthorizationHeaderAsync();
+                var authorizationHeader = await _authorizationService.GetAuthorizationHeaderAsync();
 
                 var response = await _httpApiRequest.PostAsync
-                    ($"/api/user/changecurrentpassword?password={passwordBytes.ToBase64String().Encoded()}", request, hashObj).Handle();
+                    ($"/api/user/changecurrentpassword?password={currentPasswordHash.ToBase64String().Encoded()}", request, authorizationHeader).Handle();
 
                 if (!response.Success)
                 {
@@ -62,13 +62,13 @@ namespace Core
 
                 // The stored password is replaced only after the server accepts the change, so a
                 // failed request leaves the local copy matching the old password.
-                await SecureStorage.SetAsync("sek", newPassord);
+                await SecureStorage.SetAsync("sek", newPassword);
 
                 // The session values stored at login are encrypted with a key derived from "sek",
                 // so they move to the new one; otherwise the logout that follows can't read the
                 // session to unregister the device.
                 var oldKey = Cryptographer.GetPasswordDerivedBytesFast(currentPassword, Util.GetSecureFilesMasterKeyMobile());
-                var newKey = Cryptographer.GetPasswordDerivedBytesFast(newPassord, Util.GetSecureFilesMasterKeyMobile());
+                var newKey = Cryptographer.GetPasswordDerivedBytesFast(newPassword, Util.GetSecureFilesMasterKeyMobile());
                 // ("usd" is not kept in Preferences on UWP.)
                 foreach (var key in new[] { "luk", "ask", "uek", "tk", "rtk", "usd" }.Where(k => Preferences.Get(k, string.Empty) != string.Empty))
                     Preferences.Set(key, Preferences.Get(key, string.Empty).DecryptSymmetric(oldKey).EncryptSymmetric(newKey));

@@ -84,7 +84,7 @@ namespace Core
 
             AuthorizeCommand = new Command(async () => await ExecuteAuthorizeCommandAsync());
             CloseScanCommand = new Command(async () => await ExecuteCloseScanCommandAsync());
-            CloseHelpCommand = new Command(() => ExecuteCloseHelpCommandAsync());
+            CloseHelpCommand = new Command(() => ExecuteCloseHelpCommand());
         }
 
         private async Task ExecuteCloseScanCommandAsync()
@@ -92,7 +92,7 @@ namespace Core
             await _navigationService.CloseModalAsync();
         }
 
-        private void ExecuteCloseHelpCommandAsync()
+        private void ExecuteCloseHelpCommand()
         {
             ShowHelp = !ShowHelp;
         }

@@ -34,7 +34,7 @@ namespace Core
         {
             _dialogService = dialogService;
             FingerprintToggledCommand = new Command<bool>(async (isToggled) => await ExecuteFingerprintToggledCommandAsync(isToggled));
-            DontRememberToggledCommand = new Command<bool>((isToggled) => ExecuteDontRememberToggledCommandAsync(isToggled));
+            DontRememberToggledCommand = new Command<bool>((isToggled) => ExecuteDontRememberToggledCommand(isToggled));
             ChangePasswordCommand = new Command(async () => await ExecuteChangePasswordCommandAsync());
         }
 
@@ -72,12 +72,12 @@ namespace Core
                 return;
             }
 
-            var reuslt = await CrossFingerprint.Current.AuthenticateAsync(new Plugin.Fingerprint.Abstractions.AuthenticationRequestConfiguration(Resource.Auth, Resource.TouchSensor));
+            var result = await CrossFingerprint.Current.AuthenticateAsync(new Plugin.Fingerprint.Abstractions.AuthenticationRequestConfiguration(Resource.Auth, Resource.TouchSensor));
             // A failed or cancelled scan leaves fingerprint unlock disabled.
-            SetSettingPin(reuslt.Authenticated);
+            SetSettingPin(result.Authenticated);
         }
 
-        private void ExecuteDontRememberToggledCommandAsync(bool isToggled)
+        private void ExecuteDontRememberToggledCommand(bool isToggled)
         {
             // Stored inverted, matching how InitializeAsync reads it back.
             Preferences.Set("drk", !isToggled);

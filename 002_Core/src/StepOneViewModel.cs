@@ -143,18 +143,18 @@ namespace Core
                 var countries =
                     countriesResult.countries.Select(c => c.Name).ToArray();
 
-                var selectedCountryId = await _dialogService.DisplayAsync(
+                var selectedCountryIndex = await _dialogService.DisplayAsync(
                     Resource.Country, Resource.Cancel, null, countries);
 
                 // A negative index means the user dismissed the picker; the previous Country and
                 // CountryCode are kept unchanged.
-                if (selectedCountryId < 0)
+                if (selectedCountryIndex < 0)
                     return;
 
                 // The picker index maps straight back into countriesResult.countries because the
                 // name array was built from it in the same order.
                 var selectedCountry =
-                    countriesResult.countries.ElementAt(selectedCountryId);
+                    countriesResult.countries.ElementAt(selectedCountryIndex);
 
                 Country = selectedCountry.Name;
                 CountryCode = selectedCountry.Code;
@@ -243,7 +243,7 @@ namespace Core
 
                 // Only the full phone number with its prefix is passed on; the country name is
                 // not.
-                var targetViewModel = new ActivationWrapper
+                var activation = new ActivationWrapper
                 {
                     LicenceId = _licenceId,
                     Name = FullName,
@@ -252,7 +252,7 @@ namespace Core
                 };
 
                 await _navigationService.NavigateToAsync<StepTwoViewModel>(
-                    targetViewModel);
+                    activation);
             }
             finally
             {
