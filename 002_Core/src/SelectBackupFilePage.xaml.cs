@@ -21,7 +21,7 @@ namespace Core
         /// </summary>
         protected override void OnAppearing()
         {
-            serachFileEntry.Focused += SerachFileEntry_Focused;
+            searchFileEntry.Focused += SearchFileEntry_Focused;
 
             if (ViewModel != null)
                 ViewModel.BusyChanged += ViewModel_BusyChanged;
@@ -31,7 +31,7 @@ namespace Core
 
         protected override void OnDisappearing()
         {
-            serachFileEntry.Focused -= SerachFileEntry_Focused;
+            searchFileEntry.Focused -= SearchFileEntry_Focused;
 
             if (ViewModel != null)
                 ViewModel.BusyChanged -= ViewModel_BusyChanged;
@@ -43,10 +43,10 @@ namespace Core
         /// The entry has NoKeyboardEffect, so focusing it opens the file search instead of typing.
         /// Unfocus afterwards lets a later tap raise Focused again.
         /// </summary>
-        async void SerachFileEntry_Focused(object sender, FocusEventArgs e)
+        async void SearchFileEntry_Focused(object sender, FocusEventArgs e)
         {
             ViewModel.SearchFileCommand.Execute(null);
-            serachFileEntry.Unfocus();
+            searchFileEntry.Unfocus();
         }
 
         void ViewModel_BusyChanged(bool isBusy)

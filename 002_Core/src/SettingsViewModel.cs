@@ -10,13 +10,13 @@ namespace Core
     {
         private readonly IDialogService _dialogService;
 
-        private bool _isFingerpringToggled;
+        private bool _isFingerprintToggled;
         private bool _isDontRememberToggled;
 
-        public bool IsFingerpringToggled
+        public bool IsFingerprintToggled
         {
-            get => _isFingerpringToggled;
-            set => SetProperty(ref _isFingerpringToggled, value);
+            get => _isFingerprintToggled;
+            set => SetProperty(ref _isFingerprintToggled, value);
         }
 
         public bool IsDontRememberToggled
@@ -43,7 +43,7 @@ namespace Core
             // The "drk" preference stores the inverse of the switch: true means remember login, so
             // the toggle shows its negation.
             IsDontRememberToggled = !Preferences.Get("drk", false);
-            IsFingerpringToggled = Preferences.Get("fpk", false);
+            IsFingerprintToggled = Preferences.Get("fpk", false);
 
             return base.InitializeAsync();
         }
@@ -93,7 +93,7 @@ namespace Core
         private void SetSettingPin(bool isEnable)
         {
             Preferences.Set("fpk", isEnable);
-            IsFingerpringToggled = isEnable;
+            IsFingerprintToggled = isEnable;
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Core.Tests
         private static void Recover(AppRun app, string backup, string answerOne)
         {
             app.Send("pick " + backup);
-            app.Tap("serachFileEntry");
+            app.Tap("searchFileEntry");
             app.Tap("CONTINUE");
             Assert.Contains("In which city were you born?", app.WaitFor("RecoveryPasswordQuestionsPage", 60));
             app.Type("1", answerOne);
@@ -104,7 +104,7 @@ namespace Core.Tests
                 var other = Path.Combine(phone, "other.mbkp");
                 File.WriteAllBytes(other, new byte[new FileInfo(backup).Length]);
                 app.Send("pick " + other);
-                app.Tap("serachFileEntry");
+                app.Tap("searchFileEntry");
                 app.Tap("CONTINUE");
                 app.WaitForText(Resource.UserDoesNotExistOrInvalidRecoveryFile, 60);
 
