@@ -1,4 +1,5 @@
 using Plugin.Fingerprint;
+using Plugin.Fingerprint.Abstractions;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Essentials;
@@ -72,7 +73,7 @@ namespace Core
                 return;
             }
 
-            var result = await CrossFingerprint.Current.AuthenticateAsync(new Plugin.Fingerprint.Abstractions.AuthenticationRequestConfiguration(Resource.Auth, Resource.TouchSensor));
+            var result = await CrossFingerprint.Current.AuthenticateAsync(new AuthenticationRequestConfiguration(Resource.Auth, Resource.TouchSensor));
             // A failed or cancelled scan leaves fingerprint unlock disabled.
             SetSettingPin(result.Authenticated);
         }
